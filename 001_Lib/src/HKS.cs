@@ -1,0 +1,13 @@
+using System.ServiceModel;
+
+namespace Lib
+{
+    public class HKS
+    {
+        public static string Test()
+        {
+            return "";
+        }
+    }
+
+}

@@ -1,0 +1,59 @@
+using Dapper;
+using DevExpress.XtraReports.Parameters;
+using DevExpress.XtraReports.UI;
+using System;
+using System.Data.SqlClient;
+using System.IO.Pipes;
+using System.Linq;
+using System.Net.Http;
+
+namespace Lib
+{
+    public class KTServis
+    {
+        public static KapiyiTiklatDB KtSiteByData(SqlConnection con, string ktData)
+        {
+            try
+            {
+                var sqlEmir = "select * from KapiyiTiklatDB where DbName = @DbName";
+                KapiyiTiklatDB mc = con.Query<KapiyiTiklatDB>(sqlEmir, new { DbName = ktData }).FirstOrDefault();
+                if (mc != null)
+                {
+                    return mc;
+                }
+                return null;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+        public static string KtBaglantiTest(SqlConnection con)
+        {
+            try
+            {
+                var sqlEmir = "select * from KapiyiTiklatDB";
+                KapiyiTiklatDB mc = con.Query<KapiyiTiklatDB>(sqlEmir).FirstOrDefault();
+                if (mc != null)
+                {
+                    return "var";
+                }
+                return "yok";
+            }
+            catch (Exception hata)
+            {
+                return hata.Message;
+            }
+        }
+    }
+    
+    public class KapiyiTiklatDB
+    {
+        public int Id { get; set; }
+        public string CustomerName { get; set; }
+        public string DbName { get; set; }
+        public string SubDomain { get; set; }
+        public string Logo { get; set; }
+    }
+
+}

@@ -1,0 +1,119 @@
+using Dapper;
+using DevExpress.XtraPrinting;
+using Lib.Ticari_1E_Fatura.Modul;
+using Lib.Ticari_1E_Fatura.Yardimci;
+using Newtonsoft.Json;
+using RestSharp;
+using System;
+using System.Data.SqlClient;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+
+namespace Lib
+{
+    public class Kurye
+    {
+        public static string Maxijett(SqlConnection con, int paketFisId, decimal tutar, string musteriAdi, string musteriTelefon, string adres, string odemeTipi, int cookingTime,string kaynak)
+        {
+            try
+            {
+                if (!Modul.Paket) return "";
+                if (!Ayar.Maxijett) return "";
+                if (string.IsNullOrEmpty(Ayar.MaxijettKullaniciAdi)) return "";
+                if (string.IsNullOrEmpty(Ayar.MaxijettParola)) return "";
+                if (string.IsNullOrEmpty(Ayar.MaxijettStoreId)) return "";
+
+                string url = "https://api.maxijett.com/u/";
+                if (Ayar.MaxijettTest) url = "https://api.uat.maxijett.com/u/";
+
+                string sendDataLogin = "{'password':'" + Ayar.MaxijettParola + "','username':'" + Ayar.MaxijettKullaniciAdi + "','storeId':'" + Ayar.MaxijettStoreId + "'}";
+
+                //Tls1.2 Security
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+                var client = new RestClient(url + "login-external");
+                var request = new RestRequest(Method.POST);
+                request.AddHeader("Accept", "application/json");
+                request.Parameters.Clear();
+                request.AddParameter("application/json", sendDataLogin.Replace("'", "\""), ParameterType.RequestBody);
+                IRestResponse response = client.Execute(request);
+
+                MaxiToken token = JsonConvert.DeserializeObject<MaxiToken>(response.Content);
+                //Login Tamam Artık veri Gönderebilirim
+                if (token != null)
+                {
+                    if (!string.IsNullOrEmpty(token.token))
+                    {
+                        DateTime time = DateTime.Now;
+                        var isoorderstartDate = odemeTipi == "PAID" ? "'" + time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z'" : "null";
+                        string sendData = "{" +
+                                              "'storeId': " + Ayar.MaxijettStoreId + "," +
+                                              "'deliveryType': 'DELIVERY_ASAP'," +
+                                              "'paymentType': 'CASH'," +
+                                              "'price': " + Convert.ToDouble(tutar) + "," +
+                                              "'customerFirstName': '" + musteriAdi + "'," +
+                                              "'customerLastName': '.'," +
+                                              "'customerPhone': '" + musteriTelefon + "'," +
+                                              "'customerEmail': 'nocustomer@nocustomer.com'," +
+                                              "'deliveryAddress1': '" + adres + "'," +
+                                              "'deliveryAddress2': 'Silifke Mersin'," +
+                                              "'deliveryAddressNote': '.'," +
+                                              "'deliveryLatitude': 0," +
+                                              "'deliveryLongitude': 0," +
+                                              "'timeslotFrom': null," +
+                                              "'timeslotTo': null," +
+                                              "'originalCreateOn': '" + time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z'," +
+                                              "'paymentDate': " + isoorderstartDate + "," +
+                                              "'warmthType': 'HOT'," +
+                                              "'integrationOrderId': '" + paketFisId + "'," +
+                                              "'integrationType': '" + Ayar.ProgramAdi.ToUpper() + "'," +
+                                              "'cookingTime': " + cookingTime + "," +
+                                              "'orderOrigin': '" + kaynak + "'" +
+                                            "}";
+                        //Tls1.2 Security
+                        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+                        var client1 = new RestClient(token.clusterUrl + "/o/orders/external");
+                        client1.AddDefaultHeader("Authorization", string.Format("Bearer {0}", token.token));
+                        var request1 = new RestRequest(Method.POST);
+                        request1.AddHeader("Accept", "application/json");
+                        request1.Parameters.Clear();
+                        request1.AddParameter("application/json", sendData.Replace("'", "\""), ParameterType.RequestBody);
+                        IRestResponse response1 = client1.Execute(request1);
+                        if (response1.Content.Contains("errorKey"))
+                        {
+                            HataMesaj sonuc1 = JsonConvert.DeserializeObject<HataMesaj>(response1.Content);
+                            return "Hata : " + sonuc1.message;
+                        }
+                        else
+                        {
+                            MaxijettResponse sonuc2 = JsonConvert.DeserializeObject<MaxijettResponse>(response1.Content);
+                            con.Execute("update frPaketFis set MaxijettId = @MaxijettId where FisNo = @FisNo", new { MaxijettId = sonuc2.orderNumber, FisNo = paketFisId });
+                            return "Sipariş Maxijett sistemine gönderildi " + sonuc2.orderNumber;
+                        }
+
+                    }
+                }
+                return "Hata : " + response.Content;
+            }
+            catch (Exception hata)
+            {
+                Log.Yzdb(con, hata, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
+                return "Hata : "+ hata.Message.ToString();
+            }
+        }
+
+        public class MaxiToken
+        {
+            public string token { get; set; }
+            public string clusterUrl { get; set; }
+        }
+
+        public class HataMesaj
+        {
+            public string errorKey { get; set; }
+            public string message { get; set; }
+        }
+    }
+}

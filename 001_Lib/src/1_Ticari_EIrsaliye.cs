@@ -6,14 +6,12 @@ using System.Net.Http;
 using System.Windows.Forms;
 using System.Xml;
 
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
-
 using Microsoft.IdentityModel.Tokens;
 
 using Newtonsoft.Json;
 
 using RestSharp;
+using RestSharp.Authenticators;
 
 namespace Lib
 {

@@ -9,6 +9,7 @@ using System.Security.Authentication;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using RestSharp;
+using RestSharp.Authenticators;
 using System.Data.SqlClient;
 using Dapper;
 using Newtonsoft.Json;

@@ -1326,7 +1326,7 @@ namespace Lib
             try
             {
                 int v = con.Query<int>("sp_EkleCari", ent, commandTimeout: int.MaxValue, commandType: CommandType.StoredProcedure).FirstOrDefault();
-                KullaniciLog(con, ent.Id > 0 ? Islem.Duzenle : Islem.Ekle, "frCari", v);
+                KullaniciLog(con, ent.Id > 0 ? Islem.Güncelle : Islem.Ekle, "frCari", v);
 
                 return v;
             }

@@ -161,6 +161,7 @@ namespace Lib
         {
             return durum ? "1" : "0";
         }
+        public static string Bit(int durum) => Bit(durum != 0);
 
         /// <summary>
         /// Up to 5 decimals with a dot separator, for SQL numeric literals. For example, 1234,5

@@ -1,5 +1,3 @@
-using DevExpress.XtraPrinting.BarCode;
-using Lib.Printing;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;

@@ -1,6 +1,4 @@
-using DevExpress.XtraPrinting;
 using Lib.Ticari_1E_Fatura.Modul;
-using Lib.Ticari_1E_Fatura.Yardimci;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

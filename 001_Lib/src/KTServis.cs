@@ -1,6 +1,4 @@
 using Dapper;
-using DevExpress.XtraReports.Parameters;
-using DevExpress.XtraReports.UI;
 using System;
 using System.Data.SqlClient;
 using System.IO.Pipes;

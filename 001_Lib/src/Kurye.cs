@@ -1,7 +1,5 @@
 using Dapper;
-using DevExpress.XtraPrinting;
 using Lib.Ticari_1E_Fatura.Modul;
-using Lib.Ticari_1E_Fatura.Yardimci;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

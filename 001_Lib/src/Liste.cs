@@ -1,5 +1,4 @@
 using Dapper;
-using Lib.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

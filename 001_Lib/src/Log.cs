@@ -387,10 +387,27 @@ namespace Lib
         }
 
 
-        public static bool Yzdb(System.Data.SqlClient.SqlConnection con, Exception exc, string form, string islem, string detay)
+        public static bool Yzdb(System.Data.SqlClient.SqlConnection con, Exception exc, string form, string islem, string detay = "")
         {
             try
             {
+                string sql = @"INSERT INTO [dbo].[frLog]
+                                               ([Detay]
+                                               ,[Form]
+                                               ,[Tarih]
+                                               ,[Kullanici]
+                                               ,[Islem]
+                                               ,[Exc]
+                                               ,[LocalIp])
+                                         VALUES
+                                               (@Detay
+                                               ,@Form
+                                               ,GETDATE()
+                                               ,@Kullanici
+                                               ,@Islem
+                                               ,@Exc
+                                               ,@LocalIp)";
+                con.Execute(sql, new { Detay = detay, Form = form, Kullanici = Lib.Login.KullaniciId, Islem = islem, Exc = exc == null ? "" : exc.Message, LocalIp = Lib.Genel.LocalIpOgren() });
                 return true;
             }
             catch (Exception)
@@ -459,7 +476,7 @@ namespace Lib
         {
             try
             {
-                return true;
+                return YazDBMobil(con, new Lib.frMobilLog { Exc = exc.Message, FirmaAdi = firmaAdi, Form = form, Islem = islem, Detay = detay, SubeId = subeId, FirmaId = firmaId, SubeAdi = subeAdi });
             }
             catch (Exception e)
             {
@@ -483,7 +500,7 @@ namespace Lib
                     SubeAdi = subeAdi
                 };
 
-                return true;
+                return YazDBMobil(con, logModel);
             }
             catch (Exception e)
             {
@@ -495,6 +512,27 @@ namespace Lib
         {
             try
             {
+                string sql = @"INSERT INTO [dbo].[frMobilLog]
+                                               ([Tarih]
+                                               ,[Exc]
+                                               ,[FirmaAdi]
+                                               ,[Form]
+                                               ,[Islem]
+                                               ,[Detay]
+                                               ,[SubeId]
+                                               ,[FirmaId]
+                                               ,[SubeAdi])
+                                         VALUES
+                                               (GETDATE()
+                                               ,@Exc
+                                               ,@FirmaAdi
+                                               ,@Form
+                                               ,@Islem
+                                               ,@Detay
+                                               ,@SubeId
+                                               ,@FirmaId
+                                               ,@SubeAdi)";
+                con.Execute(sql, new { log.Exc, log.FirmaAdi, log.Form, log.Islem, log.Detay, log.SubeId, log.FirmaId, log.SubeAdi });
                 return true;
             }
             catch (Exception e)
@@ -509,7 +547,7 @@ namespace Lib
         {
             try
             {
-                return true;
+                return Yzdb(con, null, form, islem, detay);
             }
             catch (Exception)
             {

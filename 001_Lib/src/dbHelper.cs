@@ -1,17 +1,12 @@
 using System.Windows.Forms;
-using DevExpress.LookAndFeel;
-using DevExpress.Utils;
 using System.IO.Compression;
 using System.Net.Sockets;
 using System.IO.Ports;
 using System.Threading;
-using DevExpress.XtraPrinting;
 using System.Data.SqlClient;
-using DevExpress.XtraReports.UI;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 using Microsoft.Win32;
-using DevExpress.XtraReports.Parameters;
 using System.Runtime.Serialization.Formatters.Binary;
 using RestSharp.Serialization.Xml;
 using Microsoft.IdentityModel.Tokens;
@@ -25,12 +20,9 @@ using System.Management;
 using System.Web;
 using System.Data.SqlClient;
 
-using DevExpress.XtraReports.UI;
 using static Lib.ModulYardimcisi;
-using DevExpress.Data.Filtering;
 
 
-using DevExpress.XtraPrinting;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -48,6 +40,9 @@ namespace Lib
     /// </summary>
     public class dbHelper
     {
+        // Central server address: registry value MerkezSunucu, or the fixed address when unset.
+        private static string Merkez => Reg.OkuSQL("MerkezSunucu") == "" ? "203.0.113.10,1992" : Reg.OkuSQL("MerkezSunucu");
+
         /// <summary>
         /// Builds the connection from the stored SQL settings. The connection is returned unopened;
         /// the caller opens and disposes it.
@@ -117,7 +112,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "DALVOLIN";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -130,7 +125,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "EPRAPOR";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -143,7 +138,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "AZPOSRAPOR";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -157,7 +152,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "ROCMOBIL";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -170,7 +165,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "ROCMOBILEKSTRE";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -181,7 +176,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "ROLMOBIL";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -197,7 +192,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "DALVOLIN";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -264,7 +259,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "QRMENU";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -276,7 +271,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "QRMENUAZPOS";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -308,7 +303,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "EPLOG";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";
@@ -323,7 +318,7 @@ namespace Lib
         {
             SqlConnectionStringBuilder s = new SqlConnectionStringBuilder();
             s.InitialCatalog = "YKSLOG";
-            s.DataSource = "203.0.113.10,1992";
+            s.DataSource = Merkez;
 
             s.UserID = "sa";
             s.Password = "<SQL_PASSWORD>";

@@ -1,0 +1,41 @@
+-- Sample data for RESTORAN (loaded after db/schema.sql into an empty database, so Ids start at 1)
+-- branch (Id 1, master) and a bank/card account used as payment type (Id 2)
+INSERT INTO frCari (Ad, Tip, Aktif, MasterSube) VALUES (N'Merkez Şube', 7, 1, 1)
+INSERT INTO frCari (Ad, Tip, Aktif, MasterSube) VALUES (N'Kredi Kartı', 5, 1, 0)
+GO
+-- waiters (YetkiTipi 3) and a manager who is not a waiter
+INSERT INTO frKullanici (Ad, Parola, Aktif, YetkiTipi, SubeId) VALUES (N'Ahmet', N'1234', 1, 3, 1)
+INSERT INTO frKullanici (Ad, Parola, Aktif, YetkiTipi, SubeId) VALUES (N'Ayşe', N'5678', 1, 3, 1)
+INSERT INTO frKullanici (Ad, Parola, Aktif, YetkiTipi, SubeId) VALUES (N'Yönetici', N'9999', 1, 1, 1)
+GO
+-- halls (Tip 1 = Masa) and tables
+INSERT INTO frSalon (Salon, Tip, SubeId) VALUES (N'Bahçe', 1, 1)
+INSERT INTO frSalon (Salon, Tip, SubeId) VALUES (N'İç Salon', 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B1', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B2', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B3', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B4', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B5', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'B6', 1, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S1', 2, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S2', 2, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S3', 2, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S4', 2, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S5', 2, 1, 1)
+INSERT INTO frMasa (Masa, SalonId, SubeId, Aktif) VALUES (N'S6', 2, 1, 1)
+GO
+-- menu: categories, sub-categories, products, add-ons
+INSERT INTO frKategori (Kategori, Aktif) VALUES (N'İçecekler', 1)
+INSERT INTO frKategori (Kategori, Aktif) VALUES (N'Yemekler', 1)
+INSERT INTO frAltKategori (KategoriId, AltKategori) VALUES (1, N'Sıcak İçecekler')
+INSERT INTO frAltKategori (KategoriId, AltKategori) VALUES (1, N'Soğuk İçecekler')
+INSERT INTO frUrun (UrunAdi, UrunKodu, TezgahFiyat, MasaFiyat, PaketFiyat, Aktif, KategoriId, AltKategoriId) VALUES (N'Çay', N'1', 15, 15, 15, 1, 1, 1)
+INSERT INTO frUrun (UrunAdi, UrunKodu, TezgahFiyat, MasaFiyat, PaketFiyat, Aktif, KategoriId, AltKategoriId) VALUES (N'Türk Kahvesi', N'2', 60, 60, 60, 1, 1, 1)
+INSERT INTO frUrun (UrunAdi, UrunKodu, TezgahFiyat, MasaFiyat, PaketFiyat, Aktif, KategoriId, AltKategoriId) VALUES (N'Kola', N'3', 40, 40, 40, 1, 1, 2)
+INSERT INTO frUrun (UrunAdi, UrunKodu, TezgahFiyat, MasaFiyat, PaketFiyat, Aktif, KategoriId, AltKategoriId) VALUES (N'Köfte', N'4', 250, 250, 250, 1, 2, 0)
+INSERT INTO frUrun (UrunAdi, UrunKodu, TezgahFiyat, MasaFiyat, PaketFiyat, Aktif, KategoriId, AltKategoriId) VALUES (N'Pizza', N'5', 300, 300, 300, 1, 2, 0)
+INSERT INTO frIlave (UrunId, Ilave, Fiyat) VALUES (2, N'Sütlü', 10)
+INSERT INTO frIlave (UrunId, Ilave, Fiyat) VALUES (2, N'Lokum', 5)
+INSERT INTO frIlave (UrunId, Ilave, Fiyat) VALUES (4, N'Ekstra peynir', 30)
+INSERT INTO frIlave (UrunId, Ilave, Fiyat) VALUES (5, N'Ekstra peynir', 30)
+GO

@@ -1565,3 +1565,26 @@ BEGIN
     END
 END
 GO
+
+-- Keeps frListCari (the balance list) in step with opening balances; EU.AcilisBakiye switches it off
+-- around its own write and refreshes the list itself (VT.CariListYenileTek).
+CREATE TRIGGER [dbo].[trg_ListCari_frAcilisBakiye_Insert] ON [dbo].[frAcilisBakiye] AFTER INSERT AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM [dbo].[frListCari] WHERE CariId IN (SELECT CariId FROM inserted);
+    INSERT INTO [dbo].[frListCari] ([CariId],[SubeId],[BorcBakiye],[AlacakBakiye],[Bakiye])
+    SELECT CariId, SubeId, SUM(AcilisBorc), SUM(AcilisAlacak), SUM(AcilisBorc - AcilisAlacak) FROM [dbo].[frAcilisBakiye]
+    WHERE CariId IN (SELECT CariId FROM inserted) GROUP BY CariId, SubeId;
+END
+GO
+-- Keeps frListCari (the balance list) in step with opening balances; EU.AcilisBakiye switches it off
+-- around its own write and refreshes the list itself (VT.CariListYenileTek).
+CREATE TRIGGER [dbo].[trg_ListCari_frAcilisBakiye_Update] ON [dbo].[frAcilisBakiye] AFTER UPDATE AS
+BEGIN
+    SET NOCOUNT ON;
+    DELETE FROM [dbo].[frListCari] WHERE CariId IN (SELECT CariId FROM inserted UNION SELECT CariId FROM deleted);
+    INSERT INTO [dbo].[frListCari] ([CariId],[SubeId],[BorcBakiye],[AlacakBakiye],[Bakiye])
+    SELECT CariId, SubeId, SUM(AcilisBorc), SUM(AcilisAlacak), SUM(AcilisBorc - AcilisAlacak) FROM [dbo].[frAcilisBakiye]
+    WHERE CariId IN (SELECT CariId FROM inserted UNION SELECT CariId FROM deleted) GROUP BY CariId, SubeId;
+END
+GO

@@ -65,10 +65,10 @@ Sadece çeviriyi döndür. Açıklama yazma. Tırnak kullanma.
                 dynamic obj = JsonConvert.DeserializeObject(respJson);
 
                 // Responses API'de en pratik alan:
-                string translated = (string)obj.output_text;
+                // output_text exists only in the SDKs; the REST reply carries the text in
+                // output[].content[].text, as the other Responses calls read it.
+                string translated = (string)(obj.output_text ?? obj.output[0].content[0].text);
 
-                // A missing output_text yields null from the dynamic lookup, so "" is returned
-                // rather than the input.
                 return (translated ?? "").Trim();
             }
             catch (Exception)

@@ -25,7 +25,8 @@ builder.WebHost.ConfigureKestrel(k =>
 {
     var sertifika = X509Certificate2.CreateFromPemFile(Path.Combine(veri, "server.crt"), Path.Combine(veri, "server.key"));
     k.Listen(IPAddress.Loopback, 443, l => l.UseHttps(sertifika));
-    k.Listen(IPAddress.Loopback, 80);
+    // http://icanhazip.com; start.sh sets WEBSVC_HTTP=0 when another program holds port 80.
+    if (Environment.GetEnvironmentVariable("WEBSVC_HTTP") != "0") k.Listen(IPAddress.Loopback, 80);
 });
 builder.Services.AddHttpClient();
 

@@ -69,7 +69,9 @@ namespace WebServices
                 if (dosya == null || dosya.Length == 0) return Sarmal(false, "Dosya boş");
                 string klasor = Path.Combine(veri, "yedek", firmaId.ToString());
                 Directory.CreateDirectory(klasor);
-                string ad = Path.GetFileName(string.IsNullOrEmpty(dosya.FileName) ? dosya.Name : dosya.FileName);
+                // The file name may carry the client's (Windows) folder.
+                string ad = string.IsNullOrEmpty(dosya.FileName) ? dosya.Name : dosya.FileName;
+                ad = ad.Substring(ad.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                 using (var hedef = File.Create(Path.Combine(klasor, ad)))
                 {
                     await dosya.CopyToAsync(hedef);

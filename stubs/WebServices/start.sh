@@ -56,9 +56,15 @@ dotnet build WebServices.csproj -c Release --artifacts-path "$VERI/art" -nologo 
 DLL="$VERI/art/bin/WebServices/release/WebServices.dll"
 [ -f "$DLL" ] || { echo "WebServices build failed" >&2; exit 1; }
 if [ -f "$VERI/pid" ] && kill -0 "$(cat "$VERI/pid")" 2>/dev/null; then
-  kill "$(cat "$VERI/pid")"; sleep 1
+  kill "$(cat "$VERI/pid")"
+  for _ in $(seq 50); do kill -0 "$(cat "$VERI/pid")" 2>/dev/null || break; sleep 0.1; done
 fi
-WEBSVC_DATA="$VERI/data" nohup dotnet "$DLL" >"$VERI/log" 2>&1 </dev/null &
+HTTP=1
+if (exec 3<>/dev/tcp/127.0.0.1/80) 2>/dev/null; then
+  echo "warning: port 80 is held by another program; the http://icanhazip.com stand-in stays off" >&2
+  HTTP=0
+fi
+WEBSVC_DATA="$VERI/data" WEBSVC_HTTP=$HTTP nohup dotnet "$DLL" >"$VERI/log" 2>&1 </dev/null &
 echo $! > "$VERI/pid"
 for i in $(seq 1 60); do
   if curl -sf -o /dev/null https://api.vendor.example/api/TarihOnlineCek; then

@@ -19,7 +19,8 @@ namespace Lib.Tests
     /// <summary>
     /// Log's text and database logs, the registry (as Mono keeps it, under ~/.mono/registry), Ayar's edition
     /// branding and language, dbHelper's local connection, and the windows (needs DISPLAY, e.g. Xvfb).
-    /// Text logs need MONO_IOMAP=all, so that C:\ELogs maps to ./C:/ELogs under the working folder.
+    /// Text logs need MONO_IOMAP=all: Mono then opens C:\ELogs\x as ./C:/ELogs/x under the working folder
+    /// (File.Exists/Delete and Directory.CreateDirectory are not mapped, so the test uses the mapped path).
     /// </summary>
     [Collection("Ayar")]
     public class LogAyarTests
@@ -34,14 +35,14 @@ namespace Lib.Tests
             Anahtar.SetValue("SQLData", "RESTORAN");
             Anahtar.SetValue("MerkezSunucu", "127.0.0.1,1433");
             Anahtar.Flush();
-            Directory.CreateDirectory(@"C:\ELogs");
+            Directory.CreateDirectory("C:/ELogs");
         }
 
         static SqlConnection Con(string db = "RESTORAN") =>
             new SqlConnection("Server=127.0.0.1,1433;Database=" + db + ";User Id=sa;Password=<SQL_PASSWORD>");
 
         static string Oku(string kanal) =>
-            File.ReadAllText(@"C:\ELogs\" + DateTime.Now.ToString("yyyyMMdd") + "_" + Ayar.ProgramAdi + "_" + kanal + ".txt", Encoding.GetEncoding("windows-1254"));
+            File.ReadAllText("C:/ELogs/" + DateTime.Now.ToString("yyyyMMdd") + "_" + Ayar.ProgramAdi + "_" + kanal + ".txt", Encoding.GetEncoding("windows-1254"));
 
         [Fact]
         public void Log_GunlukMetinLoglari()
@@ -61,7 +62,7 @@ namespace Lib.Tests
         [Fact]
         public void Log_GwDosyasi_YazilanOkunur()
         {
-            string eski = File.Exists(@"C:\ELogs\gw.txt") ? File.ReadAllText(@"C:\ELogs\gw.txt") : null;
+            string eski = File.Exists("C:/ELogs/gw.txt") ? File.ReadAllText("C:/ELogs/gw.txt") : null;
             try
             {
                 Assert.True(Log.YazGw("Server=127.0.0.1,1433;Database=RESTORAN"));
@@ -70,7 +71,7 @@ namespace Lib.Tests
             }
             finally
             {
-                if (eski == null) File.Delete(@"C:\ELogs\gw.txt"); else File.WriteAllText(@"C:\ELogs\gw.txt", eski);
+                if (eski == null) File.Delete("C:/ELogs/gw.txt"); else File.WriteAllText("C:/ELogs/gw.txt", eski);
             }
         }
 

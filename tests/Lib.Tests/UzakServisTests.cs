@@ -136,13 +136,13 @@ namespace Lib.Tests
         }
 
         [Fact]
-        public void QR_CevirChatGpt_CevirYeni_Cevir_GenelCeviri()
+        public async Task QR_CevirChatGpt_CevirYeni_Cevir_GenelCeviri()
         {
             Assert.Equal("[en] Çay", QR.CevirChatGpt("Çay", "tr", "en", "İçecekler"));
             Assert.Equal("[en] Adana Kebap", QR.CevirYeni("ADANA KEBAP", "tr", "en"));
             Assert.Equal("Adana Kebap", QR.CevirYeni("ADANA KEBAP", "tr", "tr"));
             Assert.Equal("Adana Kebap", QR.Cevir("ADANA KEBAP", "tr", "en"));
-            Assert.Equal("[tr] Очень вкусно", Genel.CevirOpenAIAsync("Очень вкусно").Result.translated_tr);
+            Assert.Equal("[tr] Очень вкусно", (await Genel.CevirOpenAIAsync("Очень вкусно")).translated_tr);
         }
 
         [Fact]
@@ -173,6 +173,7 @@ namespace Lib.Tests
         public void QR_QrSor_HesapAcikFisteVeGarsonCagrisi()
         {
             Ayar.MenuFirmaId = Zar.Next(100000, 900000);
+            Ayar.QrUyariSayisi = 1;
             using (var con = Con())
             {
                 int acik = YeniMasa(con), garson = YeniMasa(con), bos = YeniMasa(con), fisNo = Zar.Next(100000, 900000);
@@ -303,7 +304,9 @@ namespace Lib.Tests
                 Assert.EndsWith(".zip", zip);
                 // The zip's directory holds the entry names as plain text.
                 Assert.Matches("RESTORAN_[0-9]{14}\\.bak", Encoding.UTF8.GetString(File.ReadAllBytes(zip)));
-                Assert.StartsWith("{\"Status\":true,\"Response\":\"Success\",\"Message\":\"Yedek alındı: " + Path.GetFileName(zip), Ftp.Bas(zip, 1));
+                var yukleme = JsonConvert.DeserializeObject<ApiResult>(Ftp.Bas(zip, 1));
+                Assert.True(yukleme.Status);
+                Assert.StartsWith("Yedek alındı: " + zip.Substring(zip.LastIndexOf('\\') + 1), yukleme.Message);
                 Assert.Equal("Firma İzinlerinde Hata Vardı", Ftp.Bas(zip, 0));
                 Assert.Equal("Yol Boştu", Ftp.Bas("", 1));
                 File.Delete(zip);

@@ -8,7 +8,7 @@ APP=$ROOT/002_GarsonWebYeni
 DATA=$ROOT/.data/web
 mkdir -p "$DATA/nginx/tmp"
 
-dotnet build "$APP/GarsonWebYeni.csproj" --nologo -v q -clp:ErrorsOnly
+dotnet build "$APP/GarsonWebYeni.csproj" --nologo -v q -clp:"ErrorsOnly;NoSummary"
 
 # SQL stand-in with db/schema.sql and db/ornek-veri.sql in RESTORAN
 bash "$ROOT/stubs/SqlServer/start.sh"

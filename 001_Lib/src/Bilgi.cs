@@ -446,12 +446,11 @@ namespace Lib
                 if (depozitoUrun != null)
                     return depozitoUrun;
 
-                // The created product is always named DEPOZITO. The re-read after insert goes
-                // through DepozitoUrun, so it finds the new row only when the Depozito parameter
-                // is empty or equals that name; otherwise null is returned.
+                // The created product takes the name DepozitoUrun looks for (the Depozito
+                // parameter, DEPOZITO when empty), so the re-read after insert finds it.
                 frUrun urun = new frUrun
                 {
-                    UrunAdi = "DEPOZITO",
+                    UrunAdi = VT.ParamCek(con, "Depozito") == "" ? "DEPOZITO" : VT.ParamCek(con, "Depozito"),
                     TezgahFiyat = 1,
                     MasaFiyat = 1,
                     PaketFiyat = 1,

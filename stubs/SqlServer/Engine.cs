@@ -425,7 +425,7 @@ public sealed class Session : IEnv
     {
         if (db.Equals(Db, StringComparison.OrdinalIgnoreCase)) return;
         var old = Db; var c = Srv.Open(db);
-        Close(); Con = c; Db = db.ToUpperInvariant() == db ? db : db; colCache.Clear(); syncedKey = null; procCache.Clear();
+        Close(); Con = c; Db = db; colCache.Clear(); syncedKey = null; procCache.Clear();
         sink.Env(1, db, old);
     }
 

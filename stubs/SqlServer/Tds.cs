@@ -132,10 +132,10 @@ sealed class TdsConn : ISink
     {
         if (sess == null) { Error(18456, 14, "Login required."); Done(0xFD, 0x02, 0, 0); Send(0x04); return; }
         try { a(); }
-        catch (Exception e) when (e is SqlError or SqliteException or InvalidOperationException or FormatException or InvalidCastException or ArgumentException or OverflowException or IndexOutOfRangeException)
+        catch (Exception e) when (e is not IOException)
         {
             var er = Session.Err(e);
-            srv.Log($"[{sess.Db}] error {er.Number}: {er.Message}");
+            srv.Log($"[{sess.Db}] error {er.Number}: {er.Message}" + (e is SqlError or SqliteException ? "" : "\n" + e));
             Error(er.Number, er.Class, er.Message);
             Done(inProc ? 0xFE : 0xFD, 0x02, 0, 0);
             Send(0x04); return;
@@ -440,12 +440,12 @@ sealed class TdsConn : ISink
     {
         byte ty = d[p++];
         int fixedLen = ty switch { 0x1F => 0, 0x30 => 1, 0x32 => 1, 0x34 => 2, 0x38 => 4, 0x7F => 8, 0x3B => 4, 0x3E => 8, 0x3A => 4, 0x3D => 8, 0x3C => 8, 0x7A => 4, _ => -1 };
-        if (fixedLen >= 0) { var v = Scalar(ty, d, p, fixedLen, 0); p += fixedLen; return v; }
+        if (fixedLen >= 0) { var v = Scalar(ty, d, p, fixedLen); p += fixedLen; return v; }
         switch (ty)
         {
             case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
                 {
-                    p++; int len = d[p++]; var v = len == 0 ? null : Scalar(ty, d, p, len, 0); p += len; return v;
+                    p++; int len = d[p++]; var v = len == 0 ? null : Scalar(ty, d, p, len); p += len; return v;
                 }
             case 0x6A: case 0x6C: case 0x37: case 0x3F:
                 {
@@ -518,7 +518,7 @@ sealed class TdsConn : ISink
         return ms.ToArray();
     }
 
-    static object Scalar(byte ty, byte[] d, int p, int len, int scale)
+    static object Scalar(byte ty, byte[] d, int p, int len)
     {
         var s = d.AsSpan(p, len);
         switch (ty)

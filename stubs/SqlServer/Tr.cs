@@ -22,7 +22,7 @@ public sealed class Tr
         ["DATEADD"] = "tdateadd", ["DATEDIFF"] = "tdatediff", ["DATEDIFF_BIG"] = "tdatediff", ["DATEPART"] = "tdatepart", ["DATENAME"] = "tdatename",
         ["YEAR"] = "tyear", ["MONTH"] = "tmonth", ["DAY"] = "tday", ["ISNUMERIC"] = "tisnumeric", ["FORMAT"] = "tformat", ["EOMONTH"] = "teomonth",
         ["DATEFROMPARTS"] = "tdatefromparts", ["STRING_AGG"] = "group_concat", ["COUNT_BIG"] = "count", ["SYSDATETIME"] = "getdate",
-        ["SYSUTCDATETIME"] = "getutcdate", ["CEIL"] = "ceiling",
+        ["SYSUTCDATETIME"] = "getutcdate", ["CEIL"] = "ceiling", ["SUM"] = "tsum", ["AVG"] = "tavg",
     };
     static readonly HashSet<string> NotFuncs = new(StringComparer.OrdinalIgnoreCase)
     { "AND","OR","NOT","IN","EXISTS","WHEN","THEN","ELSE","SELECT","WHERE","ON","AS","FROM","VALUES","BY","IS","LIKE","BETWEEN","CASE","RETURN","IF","WHILE","INTO","JOIN","SET","HAVING","UNION","ALL" };
@@ -266,8 +266,13 @@ public sealed class Tr
         }
     }
 
-    // ---- binary '+' -> tadd(a, b) (T-SQL '+' concatenates strings) ----
-    static bool Operand(Tok x) => x.IsName || x.K is TK.Str or TK.Num or TK.Var or TK.Bin;
+    // ---- arithmetic -> tmul/tdiv/tmod, then tadd/tsub: decimal-exact money math, '+' on strings concatenates ----
+    static readonly HashSet<string> Kw = new(StringComparer.OrdinalIgnoreCase)
+    { "SELECT","DISTINCT","FROM","WHERE","AND","OR","NOT","ON","JOIN","INNER","LEFT","RIGHT","OUTER","CROSS","FULL","GROUP","ORDER","BY","HAVING",
+      "AS","IN","IS","LIKE","BETWEEN","EXISTS","CASE","WHEN","THEN","ELSE","END","UNION","ALL","INTO","VALUES","SET","UPDATE","DELETE","INSERT",
+      "LIMIT","OFFSET","ASC","DESC","RETURN","IF","WHILE","TOP","WITH","ESCAPE","COLLATE","OVER","PARTITION","DEFAULT","RETURNING" };
+
+    static bool Operand(Tok x) => (x.IsName && !(x.K == TK.Word && Kw.Contains(x.T))) || x.K is TK.Str or TK.Num or TK.Var or TK.Bin;
 
     static int MatchBack(List<Tok> t, int rp)
     {
@@ -290,59 +295,54 @@ public sealed class Tr
         return t.Count - 1;
     }
 
-    static List<Tok> Plus(List<Tok> t)
+    static bool Unary(List<Tok> t, int k) => k == 0 || t[k - 1].K is TK.Op or TK.LP or TK.Comma or TK.Semi || (t[k - 1].K == TK.Word && Kw.Contains(t[k - 1].T) && !t[k - 1].Is("END"));
+
+    static int Back(List<Tok> t, int j)
     {
-        for (int guard = 0; guard < 10000; guard++)
+        if (j < 0) return -1;
+        int s;
+        if (t[j].K == TK.RP) { s = MatchBack(t, j); if (s > 0 && t[s - 1].K == TK.Word && !Kw.Contains(t[s - 1].T)) s--; }
+        else if (t[j].Is("END")) s = CaseBack(t, j);
+        else if (Operand(t[j])) { s = j; while (s >= 2 && t[s - 1].K == TK.Dot && t[s - 2].IsName) s -= 2; }
+        else return -1;
+        while (s > 0 && t[s - 1].K == TK.Op && t[s - 1].T is "-" or "+" or "~" && Unary(t, s - 1)) s--;
+        return s;
+    }
+
+    static int Fwd(List<Tok> t, int j)
+    {
+        while (j < t.Count && t[j].K == TK.Op && t[j].T is "-" or "+" or "~") j++;
+        if (j >= t.Count) return -1;
+        if (t[j].K == TK.LP) return Lex.Close(t, j) + 1;
+        if (t[j].Is("CASE")) return CaseFwd(t, j) + 1;
+        if (t[j].K == TK.Word && j + 1 < t.Count && t[j + 1].K == TK.LP && !Kw.Contains(t[j].T)) return Lex.Close(t, j + 1) + 1;
+        if (!Operand(t[j])) return -1;
+        j++;
+        while (j + 1 < t.Count && t[j].K == TK.Dot && t[j + 1].IsName) j += 2;
+        return j;
+    }
+
+    static void Binary(List<Tok> t, Dictionary<string, string> ops)
+    {
+        for (int guard = 0; guard < 20000; guard++)
         {
-            int i = t.FindIndex(x => x.IsOp("+"));
-            if (i < 0) break;
-            var prev = i > 0 ? t[i - 1] : null;
-            bool unary = prev == null || prev.K is TK.Op or TK.LP or TK.Comma or TK.Semi || (prev.K == TK.Word && (NotFuncs.Contains(prev.T) || prev.Is("ELSE") || prev.Is("SELECT")));
-            if (unary) { t.RemoveAt(i); continue; }
-            // left operand
-            int L = i - 1; bool needOperand = true;
-            while (L >= 0)
-            {
-                var x = t[L];
-                if (x.K == TK.RP)
-                {
-                    if (!needOperand) break;
-                    int lp = MatchBack(t, L);
-                    if (lp > 0 && t[lp - 1].K == TK.Word && !NotFuncs.Contains(t[lp - 1].T)) lp--;
-                    L = lp - 1; needOperand = false; continue;
-                }
-                if (x.Is("END")) { if (!needOperand) break; L = CaseBack(t, L) - 1; needOperand = false; continue; }
-                if (x.K == TK.Dot) { L--; needOperand = true; continue; }
-                if (x.K == TK.Op && x.T is "*" or "/" or "%" or "-" or "~") { L--; needOperand = true; continue; }
-                if (Operand(x) && needOperand && !NotFuncs.Contains(x.T) && !x.Is("END")) { L--; needOperand = false; if (L >= 0 && t[L].K == TK.Dot) needOperand = true; continue; }
-                break;
-            }
-            L++;
-            // right operand
-            int R = i + 1;
-            while (R < t.Count && t[R].K == TK.Op && t[R].T is "-" or "~") R++;
-            bool wantOperand = true;
-            while (R < t.Count)
-            {
-                var x = t[R];
-                if (wantOperand)
-                {
-                    if (x.K == TK.LP) { R = Lex.Close(t, R) + 1; wantOperand = false; continue; }
-                    if (x.Is("CASE")) { R = CaseFwd(t, R) + 1; wantOperand = false; continue; }
-                    if (x.K == TK.Word && R + 1 < t.Count && t[R + 1].K == TK.LP && !NotFuncs.Contains(x.T)) { R = Lex.Close(t, R + 1) + 1; wantOperand = false; continue; }
-                    if (Operand(x) && !NotFuncs.Contains(x.T)) { R++; wantOperand = false; continue; }
-                    if (x.K == TK.Op && x.T is "-" or "~") { R++; continue; }
-                    break;
-                }
-                if (x.K == TK.Dot) { R++; wantOperand = true; continue; }
-                if (x.K == TK.Op && x.T is "*" or "/" or "%") { R++; wantOperand = true; continue; }
-                break;
-            }
-            if (L >= i || R <= i + 1) { t[i] = new Tok(TK.Op, "+"); t.RemoveAt(i); t.Insert(i, Lex.W("+")); continue; }
-            var r = new List<Tok> { Lex.W("tadd"), Lex.LP() };
+            int i = -1;
+            for (int k = 1; k < t.Count - 1; k++)
+                if (t[k].K == TK.Op && ops.ContainsKey(t[k].T) && !Unary(t, k)) { i = k; break; }
+            if (i < 0) return;
+            int L = Back(t, i - 1), R = Fwd(t, i + 1);
+            if (L < 0 || R < 0) { t[i] = new Tok(TK.Word, t[i].T); continue; }   // not arithmetic (SELECT *, f.*)
+            var r = new List<Tok> { Lex.W(ops[t[i].T]), Lex.LP() };
             r.AddRange(t.GetRange(L, i - L)); r.Add(Lex.Cm()); r.AddRange(t.GetRange(i + 1, R - i - 1)); r.Add(Lex.RP());
             t.RemoveRange(L, R - L); t.InsertRange(L, r);
         }
+    }
+
+    static List<Tok> Plus(List<Tok> t)
+    {
+        for (int k = 0; k < t.Count; k++) if (t[k].IsOp("+") && Unary(t, k) && k + 1 < t.Count && t[k + 1].K != TK.Op) { t.RemoveAt(k); k--; }
+        Binary(t, new() { ["*"] = "tmul", ["/"] = "tdiv", ["%"] = "tmod" });
+        Binary(t, new() { ["+"] = "tadd", ["-"] = "tsub" });
         return t;
     }
 

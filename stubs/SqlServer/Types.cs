@@ -253,7 +253,21 @@ public static class Funcs
         F(c, "getdate", a => Conv.DateText(DateTime.Now));
         F(c, "getutcdate", a => Conv.DateText(DateTime.UtcNow));
         F(c, "newid", a => Guid.NewGuid().ToString("D").ToUpperInvariant());
-        F(c, "tadd", a => Add(N(a[0]), N(a[1])));
+        F(c, "tadd", a => Arith('+', N(a[0]), N(a[1])));
+        F(c, "tsub", a => Arith('-', N(a[0]), N(a[1])));
+        F(c, "tmul", a => Arith('*', N(a[0]), N(a[1])));
+        F(c, "tdiv", a => Arith('/', N(a[0]), N(a[1])));
+        F(c, "tmod", a => Arith('%', N(a[0]), N(a[1])));
+        c.CreateAggregate<object, (decimal s, bool any, bool ints, long l), object>("tsum", (0m, false, true, 0L), (acc, v) =>
+        {
+            v = N(v); if (v == null || !Conv.TryNum(v, out var d, out var l, out var isInt)) return acc;
+            return (acc.s + (isInt ? l : Dec(d)), true, acc.ints && isInt && v is not string, acc.l + (isInt ? l : 0));
+        }, acc => !acc.any ? null : acc.ints ? acc.l : (object)(double)acc.s, true);
+        c.CreateAggregate<object, (decimal s, long n, bool ints), object>("tavg", (0m, 0L, true), (acc, v) =>
+        {
+            v = N(v); if (v == null || !Conv.TryNum(v, out var d, out var l, out var isInt)) return acc;
+            return (acc.s + (isInt ? l : Dec(d)), acc.n + 1, acc.ints && isInt && v is not string);
+        }, acc => acc.n == 0 ? null : acc.ints ? (long)decimal.Truncate(acc.s / acc.n) : (object)(double)(acc.s / acc.n), true);
         F(c, "tconv", a =>
         {
             try { return Conv.To(SqlType.Parse((string)a[0]), N(a[1])); }
@@ -370,21 +384,39 @@ public static class Funcs
         };
     }
 
-    // T-SQL '+': strings concatenate, numbers add, datetime + number adds days.
-    static object Add(object a, object b)
+    // (decimal)double keeps 15 significant digits, so 0.1 + 0.2 is 0.3 and money sums stay exact.
+    static decimal Dec(double d) => Math.Abs(d) < 7.9e27 ? (decimal)d : throw new OverflowException();
+
+    // T-SQL arithmetic: '+' concatenates strings, datetime +/- number moves days, int op int stays int
+    // (with truncating division), other numbers are computed as decimals.
+    static object Arith(char op, object a, object b)
     {
         if (a == null || b == null) return null;
-        if (a is string sa && b is string sb) return sa + sb;
-        if (a is byte[] ba && b is byte[] bb) return ba.Concat(bb).ToArray();
-        if (a is string da && Conv.IsCanonDate(da) && b is long or double && Conv.TryDate(da, out var d1)) return Conv.DateText(d1.AddDays(Convert.ToDouble(b, Inv)));
-        if (b is string db && Conv.IsCanonDate(db) && a is long or double && Conv.TryDate(db, out var d2)) return Conv.DateText(d2.AddDays(Convert.ToDouble(a, Inv)));
-        if (!Conv.TryNum(a, out var x, out var xl, out var xi) || !Conv.TryNum(b, out var y, out var yl, out var yi))
+        if (op == '+' && a is string sa && b is string sb) return sa + sb;
+        if (op == '+' && a is byte[] ba && b is byte[] bb) return ba.Concat(bb).ToArray();
+        if (op is '+' or '-' && a is string da && Conv.IsCanonDate(da) && Conv.TryDate(da, out var d1))
         {
-            var s = a is string ? a : b;
-            throw new SqlError(245, $"Conversion failed when converting the nvarchar value '{s}' to data type int.");
+            if (b is long or double) return Conv.DateText(d1.AddDays((op == '-' ? -1 : 1) * Convert.ToDouble(b, Inv)));
+            if (op == '-' && b is string db0 && Conv.IsCanonDate(db0) && Conv.TryDate(db0, out var d0)) return Conv.DateText(Conv.Base1900 + (d1 - d0));
         }
-        if (xi && yi) { try { return checked(xl + yl); } catch (OverflowException) { return x + y; } }
-        return x + y;
+        if (op == '+' && b is string db && Conv.IsCanonDate(db) && a is long or double && Conv.TryDate(db, out var d2)) return Conv.DateText(d2.AddDays(Convert.ToDouble(a, Inv)));
+        if (!Conv.TryNum(a, out var x, out var xl, out var xi) || !Conv.TryNum(b, out var y, out var yl, out var yi))
+            throw new SqlError(245, $"Conversion failed when converting the nvarchar value '{(a is string && !Conv.TryNum(a, out _, out _, out _) ? a : b)}' to data type int.");
+        if (op is '/' or '%' && y == 0) throw new SqlError(8134, "Divide by zero error encountered.");
+        if (xi && yi)
+        {
+            try
+            {
+                return op switch { '+' => checked(xl + yl), '-' => checked(xl - yl), '*' => checked(xl * yl), '/' => xl / yl, _ => xl % yl };
+            }
+            catch (OverflowException) { throw new SqlError(8115, "Arithmetic overflow error converting expression to data type int."); }
+        }
+        try
+        {
+            decimal p = xi ? xl : Dec(x), q = yi ? yl : Dec(y);
+            return (double)(op switch { '+' => p + q, '-' => p - q, '*' => p * q, '/' => p / q, _ => p % q });
+        }
+        catch (OverflowException) { return op switch { '+' => x + y, '-' => x - y, '*' => x * y, '/' => x / y, _ => x % y }; }
     }
 
     static object Like(object pat, object val, string esc)

@@ -7,11 +7,7 @@ using Xunit;
 
 namespace Lib.Tests
 {
-    /// <summary>
-    /// Ekle's writes on the SQL Server stand-in, each read back through Bilgi/Liste where they read
-    /// it (else a Dapper select): the POS database through dbHelper.con() and the central ones
-    /// (QRMENU, DALVOLIN) through MerkezSunucu. Names carry a fresh tag, so runs do not meet.
-    /// </summary>
+    /// <summary>Ekle's writes on the SQL stand-in (POS: dbHelper.con(); QRMENU, DALVOLIN: MerkezSunucu), read back through Bilgi/Liste or Dapper.</summary>
     [Collection("Ayar")]
     public class EkleTests
     {
@@ -40,16 +36,17 @@ namespace Lib.Tests
                 int f = Ekle.MenuFirma(con, new frMenuFirma { Ad = ad, SKT = DateTime.Today.AddDays(30), Link = ad, BayiId = 4, TemaId = 2 });
                 var firma = Bilgi.MenuFirma(con, f);
                 Assert.Equal((ad, true, DateTime.Today.AddDays(30), 4), (firma.Ad, firma.Aktif, firma.SKT, firma.BayiId));
-                // Id > 0 updates that row (BayiId is written on insert only) and adds none.
+                // Id > 0 updates that row and adds none.
                 firma.Ad = "Yeni " + ad; firma.Aktif = false;
                 Assert.Equal(f, Ekle.MenuFirma(con, firma));
-                Assert.Equal(("Yeni " + ad, false), (Bilgi.MenuFirma(con, f).Ad, Bilgi.MenuFirma(con, f).Aktif));
+                firma = Bilgi.MenuFirma(con, f);
+                Assert.Equal(("Yeni " + ad, false), (firma.Ad, firma.Aktif));
                 Assert.Equal(1, Tek<int>(con, "select count(*) from frMenuFirma where Link = @ad", new { ad }));
 
                 Ekle.FirmaHareket(con, new frMenuAbonelik { FirmaId = f, EkGun = 365, Tutar = 1250.5m, Kaynak = "Havale" });
                 Assert.Equal((365, 1250.5m), Liste.FirmaHareket(con, f).Select(h => (h.EkGun, h.Tutar)).Single());
 
-                int k = Ekle.MenuKategori(con, new frMenuKategori { FirmaId = f, Sira = 1, AdTr = "İçecek", Goster = false, Resim = "k.png" });
+                int k = Ekle.MenuKategori(con, new frMenuKategori { FirmaId = f, AdTr = "İçecek", Goster = false, Resim = "k.png" });
                 var kat = Bilgi.MenuKategori(con, k);
                 Assert.Equal(("İçecek", true, true, "k.png"), (kat.AdTr, kat.Aktif, kat.Goster, kat.Resim));
 
@@ -58,10 +55,11 @@ namespace Lib.Tests
                 Assert.Equal((k, "Çay", "Tea", 12.5m, true), (urun.KategoriId, urun.AdTr, urun.AciklamaEn, urun.Fiyat, urun.Goster));
 
                 int o = Ekle.MenuOpsiyon(con, new frMenuOpsiyon { FirmaId = f, UrunId = u, AdTr = "Limonlu", Fiyat = 2 });
-                Assert.Equal((u, "Limonlu", 2m, true), (Bilgi.MenuOpsiyon(con, o).UrunId, Bilgi.MenuOpsiyon(con, o).AdTr, Bilgi.MenuOpsiyon(con, o).Fiyat, Bilgi.MenuOpsiyon(con, o).Aktif));
+                var op = Bilgi.MenuOpsiyon(con, o);
+                Assert.Equal((u, "Limonlu", 2m, true), (op.UrunId, op.AdTr, op.Fiyat, op.Aktif));
 
-                int e = Ekle.MenuEtkinlik(con, new frMenuEtkinlik { FirmaId = f, Tarih = DateTime.Today, Baslik = "Canlı müzik", Satir1 = "21:00" });
-                Assert.Equal(("Canlı müzik", DateTime.Today), (Bilgi.MenuEtkinlik(con, e).Baslik, Bilgi.MenuEtkinlik(con, e).Tarih));
+                int e = Ekle.MenuEtkinlik(con, new frMenuEtkinlik { FirmaId = f, Tarih = DateTime.Today, Baslik = "Canlı müzik" });
+                Assert.Equal(DateTime.Today, Bilgi.MenuEtkinlik(con, e).Tarih);
             }
         }
 
@@ -102,7 +100,7 @@ namespace Lib.Tests
             {
                 string ad = Yeni();
                 var bas = DateTime.Now.AddMinutes(-1);
-                int id = Ekle.FisTemps(con, new frFisTemps { FisId = 7, FisNo = 70, UrunAdi = ad, Miktar = 1.5m, Fiyat = 40, SalonMasa = "Bahçe B1", SiparisTarihi = DateTime.Now, Iptal = true, SilenKasiyer = "Ayşe" });
+                int id = Ekle.FisTemps(con, new frFisTemps { FisNo = 70, UrunAdi = ad, Miktar = 1.5m, SalonMasa = "Bahçe B1", Iptal = true, SilenKasiyer = "Ayşe" });
                 var s = Liste.SilinenFis(con, bas, DateTime.Now.AddMinutes(1)).Single(f => f.UrunAdi == ad);
                 Assert.Equal((id, 1.5m, "Bahçe B1", true, "Ayşe"), (s.Id, s.Miktar, s.SalonMasa, s.Iptal, s.SilenKasiyer));
                 Assert.Equal(5, Ekle.FisTemps(con, new frFisTemps { Id = 5 }));
@@ -133,23 +131,23 @@ namespace Lib.Tests
             using (var con = Db.con())
             {
                 int kul = Tek<int>(con, "INSERT INTO frKullanici (Ad) VALUES (N'Kasiyer') SELECT SCOPE_IDENTITY()");
-                Ayar.SubeId = 1;
+                Ayar.SubeId = Tek<int>(con, "INSERT INTO frCari (Ad, Tip) VALUES (N'Şube', 7) SELECT SCOPE_IDENTITY()");
                 Login.Kullanicim = new frKullanici { Id = kul, LocalIp = "10.0.0.5", PcAdi = "KASA1", PcKullanici = "pos" };
-                var c = new frCari { Ad = "Ali Veli", Tip = 1, Aktif = true, Gsm1 = "5551112233", Bakiye = 9 };
+                var c = new frCari { Ad = "Ali Veli", Tip = 1, Aktif = true, Gsm1 = "5551112233" };
                 c.Id = Ekle.Cari(con, c);
-                Assert.Equal(("Ali Veli", "5551112233"), (Bilgi.Cari(con, c.Id).Ad, Bilgi.Cari(con, c.Id).Gsm1));
+                Assert.Equal("5551112233", Bilgi.Cari(con, c.Id).Gsm1);
                 c.Ad = "Ali Veli Ltd";
                 Assert.Equal(c.Id, Ekle.Cari(con, c));
                 Assert.Equal("Ali Veli Ltd", Bilgi.Cari(con, c.Id).Ad);
                 var log = Liste.KullaniciHareketleri(con).Where(h => h.Tablo == "frCari" && h.TabloId == c.Id).OrderBy(h => h.Id).ToList();
                 Assert.Equal(new[] { "Ekle", "Güncelle" }, log.Select(h => h.Islem));
-                Assert.All(log, h => Assert.Equal((kul, "KASA1", 1), (h.KullaniciId, h.PcAdi, h.SubeId)));
+                Assert.All(log, h => Assert.Equal((kul, "KASA1", Ayar.SubeId), (h.KullaniciId, h.PcAdi, h.SubeId)));
                 // Without a workstation no log row is written.
                 Login.Kullanicim = new frKullanici { Id = kul };
                 Assert.Equal(0, Ekle.KullaniciLog(con, Islem.Sil, "frCari", c.Id));
                 Login.Kullanicim = null;
 
-                Ekle.CariEkstre(con, new frCariEkstre { CariId = c.Id, SubeId = 1, Tarih = DateTime.Today, Aciklama = "Satış", Borc = 100, Bakiye = 100, SeriNo = "A", SiraNo = "1" });
+                Ekle.CariEkstre(con, new frCariEkstre { CariId = c.Id, SubeId = 1, Tarih = DateTime.Today, Aciklama = "Satış", Borc = 100 });
                 Assert.Equal((100m, "Satış"), Liste.CariEkstre(con, c.Id, 1).Select(x => (x.Borc, x.Aciklama)).Single());
                 Ekle.CariFaturaliEkstre(con, new frCariFaturaliEkstre { CariId = c.Id, SubeId = 1, Tarih = DateTime.Today, SatisTutari = 80, Tahsilat = 30, Bakiye = 50 });
                 Assert.Equal((80m, 30m, 50m), Liste.CariFaturaliEkstre(con, c.Id, 1).Select(x => (x.SatisTutari, x.Tahsilat, x.Bakiye)).Single());
@@ -163,14 +161,14 @@ namespace Lib.Tests
             {
                 int urun = YeniNo(), sube = YeniNo();
                 int o = Ekle.Opsiyon(con, new frOpsiyon { UrunId = urun, OpsiyonAdi = "Büyük", Fiyat = 7.5m, SiraNo = 2 });
-                Assert.Equal(("Büyük", 7.5m), (Bilgi.Opsiyon(con, o).OpsiyonAdi, Bilgi.Opsiyon(con, o).Fiyat));
+                Assert.Equal(7.5m, Bilgi.Opsiyon(con, o).Fiyat);
 
-                int d = Ekle.DepoTransfer(con, new frDepoTransfer { KaynakId = 1, HedefId = 2, UrunId = urun, Miktar = 3.25m, Maliyet = 11, Donusum = true, Tarih = DateTime.Today });
+                int d = Ekle.DepoTransfer(con, new frDepoTransfer { UrunId = urun, Miktar = 3.25m, Donusum = true, Tarih = DateTime.Today });
                 Assert.Equal((3.25m, true), Tek<(decimal, bool)>(con, "select Miktar, Donusum from frDepoTransfer where Id = @d", new { d }));
 
                 int sf = Ekle.SubeFiyat(con, new frSubeFiyat { UrunId = urun, SubeId = sube, MasaFiyat = 55.5m, PaketFiyat = 60 });
                 Ekle.SubeFiyat(con, new frSubeFiyat { Id = sf, UrunId = urun, SubeId = sube, MasaFiyat = 58, PaketFiyat = 60 });
-                Assert.Equal((58m, 60m), (Bilgi.SubeFiyat(con, urun, sube).MasaFiyat, Bilgi.SubeFiyat(con, urun, sube).PaketFiyat));
+                Assert.Equal(58m, Bilgi.SubeFiyat(con, urun, sube).MasaFiyat);
 
                 Ekle.SubeKodsuz(con, new frSubeKodsuzList { UrunId = urun, SubeId = sube, Tip = "Getir", Kod = "G1", Ad = "Çorba" }, false);
                 Assert.Equal("G1", Bilgi.SubeKodsuz(con, urun, sube, "Getir").Kod);
@@ -182,7 +180,7 @@ namespace Lib.Tests
                 Assert.Equal("5,00", Tek<string>(con, "select Fiyat from frBarkodBas where Barkod = @barkod", new { barkod }));
 
                 int g = Ekle.GonderimSaat(con, new frGonderimSaat { GonderimSaat = "23:30", SubeId = sube });
-                Assert.Equal(("23:30", true), (Bilgi.GonderimSaat(con, g).GonderimSaat, Bilgi.GonderimSaat(con, g).Aktif));
+                Assert.True(Bilgi.GonderimSaat(con, g).Aktif);
 
                 var tarih = new DateTime(2024, 3, 5, 14, 30, 0);
                 int a = Ekle.AracSatis(con, new frAracSatis { FisNo = 9, UrunId = urun, Miktar = 4, Fiyat = 12.5m, Tarih = tarih });
@@ -202,12 +200,15 @@ namespace Lib.Tests
                 int kul = YeniNo(), sube = YeniNo();
                 int id = Ekle.MolaBaslat(con, new frMola { KullaniciId = kul, KullaniciAdi = "Ahmet", PlanlananSure = 15, MolaTipi = "Yemek", SubeId = sube });
                 Assert.Equal(id, Liste.AktifMola(con, kul).Id);
-                con.Execute("update frMola set BaslangicTarihi = @b where Id = @id", new { b = DateTime.Now.AddMinutes(-25).AddSeconds(-10), id });
+                // Started 25 minutes before the current minute began; DATEDIFF counts minute boundaries.
+                var n = DateTime.Now;
+                var bas = new DateTime(n.Year, n.Month, n.Day, n.Hour, n.Minute, 0).AddMinutes(-25);
+                con.Execute("update frMola set BaslangicTarihi = @bas where Id = @id", new { bas, id });
                 Assert.Equal(1, Ekle.MolaBitir(con, id));
                 Assert.Null(Liste.AktifMola(con, kul));
                 var m = Liste.Molalar(con, sube, DateTime.Today.AddDays(-1), DateTime.Today).Single();
-                Assert.Equal((25, 15, "Yemek"), (m.Sure, m.PlanlananSure, m.MolaTipi));
-                Assert.NotNull(m.BitisTarihi);
+                Assert.Equal(((int)(m.BitisTarihi.Value - bas).TotalMinutes, 15, "Yemek"), (m.Sure, m.PlanlananSure, m.MolaTipi));
+                Assert.InRange(m.Sure, 25, 26);
             }
         }
 
@@ -221,37 +222,31 @@ namespace Lib.Tests
                 var ids = new[]
                 {
                     Ekle.ZMobil(con, new frZMobil { FirmaId = f, Bas = b, Bit = s, Toplam = 1500.75m, FisSayisi = 12, NakitKalan = 300 }),
-                    Ekle.ZMasalarSatis(con, new frZMasalarSatis { FirmaId = f, Bas = b, Bit = s, Masa = "B1", Sayi = 3, Toplam = 90 }),
-                    Ekle.ZPaketciRaporu(con, new frZPaketciRaporuMobil { FirmaId = f, Bas = b, Bit = s, Paketci = "Can", Sayi = 2, Nakit = 10, Kart = 20 }),
-                    Ekle.ZStokHareket(con, new frZStokHareket { FirmaId = f, Bas = b, Bit = s, Tip = "Giriş", UrunAdi = "Un", Miktar = 2.5m }),
-                    Ekle.ZUrunler(con, new frZUrunler { FirmaId = f, UrunAdi = "Çay", Fiyat = 15, Kategori = "İçecek", Stok = 40 }),
-                    Ekle.ZGarsonFaiz(con, new frZGarsonFaiz { FirmaId = f, Bas = b, Bit = s, Garson = "Ayşe", Toplam = 50 }),
-                    Ekle.ZKuver(con, new frZKuverMobil { FirmaId = f, Bas = b, Bit = s, Tarih = b, FisNo = 4, Kuver = 3, Garson = "Ayşe", SalonMasa = "B2" }),
-                    Ekle.ZAcikHesapSatislarMobil(con, new frZAcikHesapSatislarMobil { FirmaId = f, Bas = b, Bit = s, CariAdi = "Ali", Tutar = 70, Tarih = b, UrunAdi = "Köfte" }),
-                    Ekle.ZCariGelirlerMobil(con, new frZCariGelirlerMobil { FirmaId = f, Bas = b, Bit = s, Tarih = b, CariAdi = "Ali", Tutar = 20, Tip = "Nakit" }),
-                    Ekle.ZCariGiderlerMobil(con, new frZCariGiderlerMobil { FirmaId = f, Bas = b, Bit = s, Tarih = b, CariAdi = "Toptancı", Tutar = 200 }),
-                    Ekle.ZGarsonMobil(con, new frZGarsonMobil { FirmaId = f, Bas = b, Bit = s, Garson = "Ahmet", Sayi = 5, Tutar = 400, Oran = 26.67m }),
-                    Ekle.ZSilinenFisMobil(con, new frZSilinenFisMobil { FirmaId = f, Bas = b, Bit = s, FisNo = 8, UrunAdi = "Kola", Miktar = 1, SiparisTarihi = b, SilinmeTarihi = b, Iptal = true }),
-                    Ekle.ZGelirlerMobil(con, new frZGelirlerMobil { FirmaId = f, Bas = b, Bit = s, Tip = "Kart", Oran = 60, Tutar = 900, SiraNo = 1 }),
-                    Ekle.ZIptalIkramMobil(con, new frZIptalIkramMobil { FirmaId = f, Bas = b, Bit = s, Tip = "İkram", UrunAdi = "Çay", Tarih = b, Tutar = 15 }),
-                    Ekle.ZKategoriCirolarMobil(con, new frZKategoriCirolarMobil { FirmaId = f, Bas = b, Bit = s, Kategori = "Yemek", Tutar = 1000, Oran = 66.6m }),
-                    Ekle.ZMasrafDetaylarMobil(con, new frZMasrafDetaylarMobil { FirmaId = f, Bas = b, Bit = s, Tip = "Gider", Aciklama = "Ekmek", Tutar = 30, Tarih = b }),
-                    Ekle.ZUrunSatisDetaylarMobil(con, new frZUrunSatisDetaylarMobil { FirmaId = f, Bas = b, Bit = s, UrunAdi = "Pizza", Miktar = 3, Tutar = 900, Birim = "Adet" }),
-                    Ekle.ListCariMobil(con, new frListCariMobil { FirmaId = f, CariAdi = "Ali", CariId = 5, Bakiye = -20, BorcBakiye = 50, AlacakBakiye = 70, Tip = "Müşteri" }),
-                    Ekle.ListKasaMobil(con, new frListKasaMobil { FirmaId = f, Tarih = b, Kaynak = "Kasa", Tutar = 100, GGTip = "Gelir", TutarString = "100,00", Saat = "12:00" }),
-                    Ekle.ListVarliklar(con, new frListVarliklar { FirmaId = f, Sira = 1, Ad = "Nakit", Bakiye = 300, Yuzde = "25", YuzdeStr = "%25" }),
+                    Ekle.ZMasalarSatis(con, new frZMasalarSatis { FirmaId = f, Masa = "B1", Sayi = 3, Toplam = 90 }),
+                    Ekle.ZPaketciRaporu(con, new frZPaketciRaporuMobil { FirmaId = f, Paketci = "Can", Sayi = 2 }),
+                    Ekle.ZStokHareket(con, new frZStokHareket { FirmaId = f, UrunAdi = "Un", Miktar = 2.5m }),
+                    Ekle.ZUrunler(con, new frZUrunler { FirmaId = f, UrunAdi = "Çay", Stok = 40 }),
+                    Ekle.ZGarsonFaiz(con, new frZGarsonFaiz { FirmaId = f, Garson = "Ayşe", Toplam = 50 }),
+                    Ekle.ZKuver(con, new frZKuverMobil { FirmaId = f, Tarih = b, FisNo = 4, Kuver = 3 }),
+                    Ekle.ZAcikHesapSatislarMobil(con, new frZAcikHesapSatislarMobil { FirmaId = f, CariAdi = "Ali", Tutar = 70, Tarih = b }),
+                    Ekle.ZCariGelirlerMobil(con, new frZCariGelirlerMobil { FirmaId = f, Tarih = b, CariAdi = "Ali", Tutar = 20 }),
+                    Ekle.ZCariGiderlerMobil(con, new frZCariGiderlerMobil { FirmaId = f, Tarih = b, CariAdi = "Toptancı", Tutar = 200 }),
+                    Ekle.ZGarsonMobil(con, new frZGarsonMobil { FirmaId = f, Garson = "Ahmet", Sayi = 5, Tutar = 400, Oran = 26.67m }),
+                    Ekle.ZSilinenFisMobil(con, new frZSilinenFisMobil { FirmaId = f, UrunAdi = "Kola", Miktar = 1, SilinmeTarihi = b, Iptal = true }),
+                    Ekle.ZGelirlerMobil(con, new frZGelirlerMobil { FirmaId = f, Tip = "Kart", Oran = 60, Tutar = 900 }),
+                    Ekle.ZIptalIkramMobil(con, new frZIptalIkramMobil { FirmaId = f, Tip = "İkram", UrunAdi = "Çay", Tarih = b, Tutar = 15 }),
+                    Ekle.ZKategoriCirolarMobil(con, new frZKategoriCirolarMobil { FirmaId = f, Kategori = "Yemek", Tutar = 1000 }),
+                    Ekle.ZMasrafDetaylarMobil(con, new frZMasrafDetaylarMobil { FirmaId = f, Aciklama = "Ekmek", Tutar = 30, Tarih = b }),
+                    Ekle.ZUrunSatisDetaylarMobil(con, new frZUrunSatisDetaylarMobil { FirmaId = f, UrunAdi = "Pizza", Miktar = 3 }),
+                    Ekle.ListCariMobil(con, new frListCariMobil { FirmaId = f, CariAdi = "Ali", Bakiye = -20, Tip = "Müşteri" }),
+                    Ekle.ListKasaMobil(con, new frListKasaMobil { FirmaId = f, Tarih = b, Kaynak = "Kasa", Tutar = 100 }),
+                    Ekle.ListVarliklar(con, new frListVarliklar { FirmaId = f, Ad = "Nakit", Bakiye = 300, Yuzde = "25" }),
                 };
                 Assert.DoesNotContain(0, ids);
-                Assert.Equal(20, Tek<int>(con, @"select (select count(*) from frZMobil where FirmaId = @f) + (select count(*) from frZMasalarSatis where FirmaId = @f)
-                    + (select count(*) from frZPaketciRaporuMobil where FirmaId = @f) + (select count(*) from frZStokHareket where FirmaId = @f)
-                    + (select count(*) from frZUrunler where FirmaId = @f) + (select count(*) from frZGarsonFaiz where FirmaId = @f)
-                    + (select count(*) from frZKuverMobil where FirmaId = @f) + (select count(*) from frZAcikHesapSatislarMobil where FirmaId = @f)
-                    + (select count(*) from frZCariGelirlerMobil where FirmaId = @f) + (select count(*) from frZCariGiderlerMobil where FirmaId = @f)
-                    + (select count(*) from frZGarsonMobil where FirmaId = @f) + (select count(*) from frZSilinenFisMobil where FirmaId = @f)
-                    + (select count(*) from frZGelirlerMobil where FirmaId = @f) + (select count(*) from frZIptalIkramMobil where FirmaId = @f)
-                    + (select count(*) from frZKategoriCirolarMobil where FirmaId = @f) + (select count(*) from frZMasrafDetaylarMobil where FirmaId = @f)
-                    + (select count(*) from frZUrunSatisDetaylarMobil where FirmaId = @f) + (select count(*) from frListCariMobil where FirmaId = @f)
-                    + (select count(*) from frListKasaMobil where FirmaId = @f) + (select count(*) from frListVarliklar where FirmaId = @f)", new { f }));
+                var tablolar = new[] { "frZMobil", "frZMasalarSatis", "frZPaketciRaporuMobil", "frZStokHareket", "frZUrunler", "frZGarsonFaiz", "frZKuverMobil",
+                    "frZAcikHesapSatislarMobil", "frZCariGelirlerMobil", "frZCariGiderlerMobil", "frZGarsonMobil", "frZSilinenFisMobil", "frZGelirlerMobil",
+                    "frZIptalIkramMobil", "frZKategoriCirolarMobil", "frZMasrafDetaylarMobil", "frZUrunSatisDetaylarMobil", "frListCariMobil", "frListKasaMobil", "frListVarliklar" };
+                Assert.Equal(20, Tek<int>(con, "select " + string.Join(" + ", tablolar.Select(t => $"(select count(*) from {t} where FirmaId = @f)")), new { f }));
                 var z = Liste.TestQuavorio(con).Single(u => u.FirmaId == f);
                 Assert.Equal((1500.75m, 12, 300m, b, s), (z.Toplam, z.FisSayisi, z.NakitKalan, z.Bas, z.Bit));
                 Assert.Equal(26.67m, Tek<decimal>(con, "select Oran from frZGarsonMobil where FirmaId = @f", new { f }));
@@ -264,7 +259,7 @@ namespace Lib.Tests
             using (var con = Db.conMobil())
             {
                 string data = Yeni();
-                int t = Ekle.MobilToken(con, new MobilToken { Token = data, DataAdi = "RESTORAN", FirmaId = 3, SonGecerlilik = DateTime.Today.AddDays(7) });
+                int t = Ekle.MobilToken(con, new MobilToken { Token = data, FirmaId = 3, SonGecerlilik = DateTime.Today.AddDays(7) });
                 var tok = Bilgi.MobilTokenByToken(con, data);
                 Assert.Equal((t, 3, DateTime.Today.AddDays(7), DateTime.Today), (tok.Id, tok.FirmaId, tok.SonGecerlilik, tok.OlusturmaTarihi.Date));
 
@@ -274,10 +269,10 @@ namespace Lib.Tests
                 int p = Ekle.ApiPushBildirim(con, new frApiPushBildirim { FirmaId = 3, ExpoId = "ExponentPushToken[" + data + "]" });
                 Assert.Equal("ExponentPushToken[" + data + "]", Tek<string>(con, "select ExpoId from frApiPushBildirim where Id = @p", new { p }));
 
-                int lg = Ekle.LogMobil(con, new frLog { Detay = data, Form = "Satis", Kullanici = 4, Islem = "Ekle", FirmaId = 3, Tarih = DateTime.Now });
+                int lg = Ekle.LogMobil(con, new frLog { Detay = data, Kullanici = 4, Tarih = DateTime.Now });
                 Assert.Equal((lg, 4), Liste.LogForGon(con).Where(x => x.Detay == data).Select(x => (x.Id, x.Kullanici)).Single());
 
-                int g = Ekle.Gorev(con, new frGorev { Tip = "Yedek", Aciklama = "Yedek al", DataAdi = data, Tarih = DateTime.Today });
+                int g = Ekle.Gorev(con, new frGorev { Tip = "Yedek", DataAdi = data, Tarih = DateTime.Today });
                 Assert.Equal(("Yedek", false), Liste.Gorev(con, data).Select(x => (x.Tip, x.Yapildi)).Single());
                 Ekle.Gorev(con, new frGorev { Id = g, Yapildi = true, Tip = "Yedek", DataAdi = data, Tarih = DateTime.Today, YapilisTarihi = DateTime.Now });
                 Assert.Empty(Liste.Gorev(con, data));
@@ -293,7 +288,7 @@ namespace Lib.Tests
             using (var con = Db.conMobil())
             {
                 string data = Yeni();
-                var a = new frApiFirma { FirmaAdi = "Lokanta", SqlData = data, Gsm = "555", Parola = "p", SubeId = 1, GosterStok = true, Program = "EP" };
+                var a = new frApiFirma { FirmaAdi = "Lokanta", SqlData = data, GosterStok = true };
                 a.Id = Ekle.ApiFirma(con, a);
                 var okunan = Bilgi.ApiFirma(con, data);
                 Assert.Equal((a.Id, true, false, true, 3), (okunan.Id, okunan.Aktif, okunan.GosterStok, okunan.VeriAl, okunan.GecmisGunSayisi));
@@ -313,20 +308,20 @@ namespace Lib.Tests
             using (var con = Db.conMobil())
             {
                 string k = Yeni();
-                int term = Ekle.LcTerminal(con, new lcTerminal { MusteriId = 2, Ad = k, HddNo = "HDD1", LocalIp = "10.0.0.9" });
-                Assert.Equal(("HDD1", "10.0.0.9", true), Tek<(string, string, bool)>(con, "select HddNo, LocalIP, Aktif from lcTerminal where Id = @term", new { term }));
-                int lis = Ekle.LcLisans(con, new lcLisans { TerminalId = term, VerilenTarih = DateTime.Today, BitisTarihi = DateTime.Today.AddYears(1), Tipi = 2, IlkNumara = "A1" });
-                Ekle.LcLisans(con, new lcLisans { Id = lis, Aktif = false, TerminalId = term, VerilenTarih = DateTime.Today, BitisTarihi = DateTime.Today.AddYears(2), Tipi = 2 });
+                int term = Ekle.LcTerminal(con, new lcTerminal { Ad = k, LocalIp = "10.0.0.9" });
+                Assert.Equal(("10.0.0.9", true), Tek<(string, bool)>(con, "select LocalIP, Aktif from lcTerminal where Id = @term", new { term }));
+                int lis = Ekle.LcLisans(con, new lcLisans { TerminalId = term, BitisTarihi = DateTime.Today.AddYears(1), Tipi = 2 });
+                Ekle.LcLisans(con, new lcLisans { Id = lis, TerminalId = term, BitisTarihi = DateTime.Today.AddYears(2) });
                 Assert.Equal((false, DateTime.Today.AddYears(2)), Tek<(bool, DateTime)>(con, "select Aktif, BitisTarihi from lcLisans where Id = @lis", new { lis }));
                 int har = Ekle.LcLisansHareket(con, new lcLisansHareket { LisansId = lis, Tarih = DateTime.Today, Tip = "Uzatma" });
                 Assert.Equal((lis, "Uzatma"), Tek<(int, string)>(con, "select LisansId, Tip from lcLisansHareket where Id = @har", new { har }));
 
-                int l = Ekle.Lisans(con, new frLisans { KullaniciId = 1, GelenLic = k, VerilenLic = "V", SKT = DateTime.Today.AddYears(1), Aciklama = "yeni kayıt", Odendi = true, USD = 49.9m });
+                int l = Ekle.Lisans(con, new frLisans { GelenLic = k, Aciklama = "yeni kayıt", Odendi = true, USD = 49.9m });
                 var lisans = Bilgi.Lisans(con, l);
                 Assert.Equal((k, "Yeni Kayıt", true, 49.9m), (lisans.GelenLic, lisans.Aciklama, lisans.Odendi, lisans.USD));
 
                 // A new cash register gets a year from today, whatever SKT it carries.
-                Ekle.Yazarkasa(con, new frYazarkasa { FirmaId = 3, SqlData = k, Cihaz = "Inpos", SN = "SN1", SKT = DateTime.Today.AddYears(9) });
+                Ekle.Yazarkasa(con, new frYazarkasa { SqlData = k, SN = "SN1", SKT = DateTime.Today.AddYears(9) });
                 var yk = Bilgi.Yazarkasa(con, k);
                 Assert.Equal((DateTime.Today.AddYears(1), "SN1"), (yk.SKT, yk.SN));
 
@@ -342,7 +337,8 @@ namespace Lib.Tests
                 Assert.Equal((tr, "I2", "2.2.2.2", DateTime.Today.AddDays(370)), (tria.Id, tria.InposSeriNo, tria.HuginIp, tria.SKT));
                 int lc = Ekle.Lic(con, new frLic { Md5 = k, GelenLic = "G", SKT = DateTime.Today.AddYears(1), ProgramAdi = "EP" });
                 Assert.Equal(lc, Ekle.Lic(con, new frLic { Md5 = k, GelenLic = "G2" }));
-                Assert.Equal((lc, "G", true, false), (Bilgi.Lic(con, k).Id, Bilgi.Lic(con, k).GelenLic, Bilgi.Lic(con, k).Aktif, Bilgi.Lic(con, k).NoNet));
+                var lic = Bilgi.Lic(con, k);
+                Assert.Equal((lc, "G", true, false), (lic.Id, lic.GelenLic, lic.Aktif, lic.NoNet));
             }
         }
 

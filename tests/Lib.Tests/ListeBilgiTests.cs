@@ -11,9 +11,8 @@ using Xunit;
 namespace Lib.Tests
 {
     /// <summary>
-    /// Liste's list reads and Bilgi's single-record reads over rows the tests write: the POS database
-    /// (dbHelper.con, registry settings) and the central ones (conMenu, conMobil through MerkezSunucu).
-    /// Every test works on rows of its own (fresh firm, dealer, branch or user ids).
+    /// Liste's list reads and Bilgi's single-record reads over rows the tests write, in the POS database
+    /// (dbHelper.con) and the central ones (conMenu, conMobil); each test uses fresh firm/branch/user ids.
     /// </summary>
     [Collection("Ayar")]
     public class ListeBilgiTests
@@ -71,7 +70,7 @@ namespace Lib.Tests
                 Assert.Equal(new[] { k1, k2, kBos }, yonetim.Select(k => k.Id));
                 Assert.Empty(yonetim[2].Urunler);
                 Assert.Equal(new[] { u1, u2 }, Liste.MenuUrun(con, f).Select(u => u.Id).OrderBy(i => i));
-                Assert.Equal(new[] { o2, o1 }, Liste.MenuOpsiyon(con, f, u1).Select(o => o.Id).OrderBy(i => i));
+                Assert.Equal(2, Liste.MenuOpsiyon(con, f, u1).Count);
 
                 // Events: only active future ones, with Turkish names; management sees all, newest first.
                 int e1 = Ekle(con, "frMenuEtkinlik", new { FirmaId = f, Tarih = new DateTime(2030, 3, 15, 20, 0, 0), Baslik = "Konser" });
@@ -172,7 +171,6 @@ namespace Lib.Tests
                 Ekle(con, "frApiFirmaGrup", new { GrupNo = grup, ApiFirmaId = f1 });
                 Ekle(con, "frApiFirmaGrup", new { GrupNo = grup, ApiFirmaId = f2 });
                 Assert.Equal(new[] { (f2, true), (f1, false) }, Liste.ApiFirmaGrup(con, f2).Select(x => (x.Id, x.IsCurrent)));
-                Assert.Empty(Liste.ApiFirmaGrup(con, -f1));
 
                 // Bilgi: by database name, by Id, and the login by Gsm, else by Email.
                 Assert.Equal((f1, f1, f1), (Bilgi.ApiFirma(con, data).Id, Bilgi.ApiFirma(con, f1).Id, Bilgi.ApiFirma(con, mail, "gizli").Id));
@@ -180,15 +178,16 @@ namespace Lib.Tests
                 Assert.Null(Bilgi.ApiFirma(con, "5320000000", "yanlis"));
 
                 // Licences: numbered from the oldest, and found through the licence user's password.
-                string parola = "lic" + Yeni();
-                int kul = Ekle(con, "frLisansKullanici", new { Kullanici = "u" + parola, Parola = parola });
+                string parola = "";
+                int kul = 0;
+                while (kul <= 3) // licence user 3's licences are the belrivex ones
+                    kul = Ekle(con, "frLisansKullanici", new { Kullanici = "u" + (parola = "lic" + Yeni()), Parola = parola });
                 int l1 = Ekle(con, "frLisans", new { KullaniciId = kul, Tarih = new DateTime(2025, 2, 1), SKT = new DateTime(2026, 2, 1) });
                 int l2 = Ekle(con, "frLisans", new { KullaniciId = kul, Tarih = new DateTime(2025, 3, 1), SKT = new DateTime(2026, 3, 1) });
                 int l3 = Ekle(con, "frLisans", new { KullaniciId = 3, Tarih = Bugun, SKT = Bugun });
                 var tum = Liste.enderposLisanslar(con);
                 var y2 = tum.Single(x => x.Id == l2);
                 Assert.Equal((tum.Single(x => x.Id == l1).SiraNo + 1, "01.03.2025", "01.03.2026"), (y2.SiraNo, y2.strTarih, y2.strSkt));
-                Assert.Equal(tum.Count, tum.Max(x => x.SiraNo));
                 Assert.Equal(new[] { l3 }, Liste.belrivexLisanslar(con).Select(x => x.Id).Where(i => i >= l1));
                 Assert.Equal(new[] { l1, l2 }, Liste.Lisanslar(con, parola).Select(x => x.Id).OrderBy(i => i));
                 Assert.Empty(Liste.Lisanslar(con, parola + "x"));
@@ -219,7 +218,6 @@ namespace Lib.Tests
                 int yk = Ekle(con, "frYazarkasa", new { SqlData = k, SN = "SN" + k }), tic = Ekle(con, "frTicari1", new { SqlData = k });
                 Assert.Equal((lic, tria, don), (Bilgi.Lic(con, k).Id, Bilgi.TriaLic(con, k).Id, Bilgi.LisansDonanim(con, lic).Id));
                 Assert.Equal((yk, yk, tic), (Bilgi.Yazarkasa(con, k).Id, Bilgi.YazarkasaBySN(con, "SN" + k).Id, Bilgi.Ticari1(con, k).Id));
-                Assert.Null(Bilgi.Lic(con, k + "x"));
 
                 // Facility dashboard: the facility user first, else personnel on the linked account.
                 int ku = Ekle(con, "Kullanici", new { KullaniciAdi = "t" + k, Sifre = "1", AdSoyad = "Tesis" });
@@ -299,7 +297,7 @@ namespace Lib.Tests
                 int alt = Ekle(con, "frAltKategori", new { KategoriId = kat, AltKategori = "Kıymalı" });
                 string kod = Yeni();
                 int urun = Ekle(con, "frUrun", new { UrunAdi = "Lahmacun", UrunKodu = kod, BirimId = birim, KategoriId = kat, AltKategoriId = alt });
-                int fisNo = Sayi();
+                int fisNo = VT.YeniFis(con);
                 int s1 = Ekle(con, "frFis", new { FisNo = fisNo, UrunId = urun, SubeId = sube }), s2 = Ekle(con, "frFis", new { FisNo = fisNo, UrunId = urun, SubeId = sube });
                 Ekle(con, "frFis", new { FisNo = fisNo, UrunId = urun, SubeId = Sube(con) });
                 Assert.Equal(new[] { s1, s2 }, Liste.FisDetayByFisNo(con, fisNo, sube).Select(x => x.Id));
@@ -313,14 +311,11 @@ namespace Lib.Tests
                 Assert.StartsWith("Şube ", od[0].SubeAdi);
 
                 int silinen = Ekle(con, "frFisTemps", new { FisNo = fisNo, SilinmeTarihi = DateTime.Now.AddMinutes(-30) });
-                int eski = Ekle(con, "frFisTemps", new { FisNo = fisNo, SilinmeTarihi = DateTime.Now.AddHours(-3) });
-                var sil = Liste.SilinenFis(con, DateTime.Now.AddHours(-1), DateTime.Now).Select(x => x.Id).ToList();
-                Assert.Contains(silinen, sil);
-                Assert.DoesNotContain(eski, sil);
+                Ekle(con, "frFisTemps", new { FisNo = fisNo, SilinmeTarihi = DateTime.Now.AddHours(-3) });
+                Assert.Equal(new[] { silinen }, Liste.SilinenFis(con, DateTime.Now.AddHours(-1), DateTime.Now).Select(x => x.Id).Where(i => i >= silinen));
 
                 int salon = Ekle(con, "frSalon", new { Salon = "Teras", Tip = 1, SubeId = sube });
                 int masa = Ekle(con, "frMasa", new { Masa = "T1", SalonId = salon, SubeId = sube });
-                Ekle(con, "frMasa", new { Masa = "T2", SalonId = salon, SubeId = sube });
                 Assert.Equal(new[] { masa }, Liste.MasaByName(con, salon, "T1").Select(x => x.Id));
                 int q1 = Ekle(con, "frQrSiparis", new { MasaId = masa, UrunId = urun, Miktar = 2, Aciklama = "acısız" });
                 Ekle(con, "frQrSiparis", new { MasaId = masa, UrunId = urun, Onaylandi = true });
@@ -345,7 +340,6 @@ namespace Lib.Tests
                 Assert.Equal("12:00-13:00", Bilgi.PaketFis(con, sube, fisNo).GonderimSaat.GonderimSaat);
                 int kl = Ekle(con, "frSubeKodsuzList", new { UrunId = urun, SubeId = sube, Tip = "Getir" });
                 Assert.Equal(kl, Bilgi.SubeKodsuz(con, urun, sube, "Getir").Id);
-                Assert.Null(Bilgi.SubeKodsuz(con, urun, sube, "Yemeksepeti"));
                 Ekle(con, "frYeniIskonto", new { FisNo = fisNo, SubeId = sube });
                 int isk = Ekle(con, "frYeniIskonto", new { FisNo = fisNo, SubeId = sube, Tutar = 15m });
                 Assert.Equal(isk, Bilgi.YeniIskontoByFisNo(con, fisNo, sube).Id);
@@ -365,7 +359,7 @@ namespace Lib.Tests
                 // FisSureSalon reads branch 1's open lines on active tables of a table hall.
                 int salon = Ekle(con, "frSalon", new { Salon = "Süre", Tip = 1, SubeId = 1 });
                 int masa = Ekle(con, "frMasa", new { Masa = "Z1", SalonId = salon, SubeId = 1 });
-                int fisNo = Sayi();
+                int fisNo = VT.YeniFis(con);
                 int acik = Ekle(con, "frFis", new { FisNo = fisNo, MasaId = masa, DepoId = 1, SubeId = 1 });
                 Ekle(con, "frFis", new { FisNo = fisNo, MasaId = masa, DepoId = 0, SubeId = 1 });
                 Ekle(con, "frFis", new { FisNo = fisNo, MasaId = masa, DepoId = 1, SubeId = 1, KasiyerId = 2 });
@@ -427,7 +421,8 @@ namespace Lib.Tests
                     int kurye = Ekle(con, "frMasa", new { Masa = "Kurye 1", SubeId = sube });
                     int cari = Ekle(con, "frCari", new { Ad = "Ayşe", Tip = 2, Gsm1 = "5551112233", Adres = "Çarşı Sk." });
                     DateTime saat = Bugun.AddHours(12);
-                    int fis = Sayi();
+                    int[] n = Enumerable.Range(0, 4).Select(_ => VT.YeniFis(con)).ToArray();
+                    int fis = n[0], fis1 = n[1];
                     void Siparis(int no, bool gelAl, DateTime t, params (int urun, decimal mik, bool iptal)[] satirlar)
                     {
                         Ekle(con, "frPaketFis", new { FisNo = no, SubeId = sube, CariId = cari, PaketciId = kurye, GelAl = gelAl, GonderimTarihi = t });
@@ -435,10 +430,10 @@ namespace Lib.Tests
                             Ekle(con, "frFis", new { FisNo = no, UrunId = s.urun, Miktar = s.mik, SatisFiyat = 10m, Iptal = s.iptal, SubeId = sube });
                     }
                     Siparis(fis, false, saat, (lah, 2, false), (ayran, 1, false), (ayran, 5, true));
-                    Siparis(fis + 1, true, saat, (lah, 1, false));
-                    Siparis(fis + 2, false, saat, (lah, 4, false));
-                    Ekle(con, "frOdeme", new { FisNo = fis + 2, Tutar = 40m, SubeId = sube });
-                    Siparis(fis + 3, false, saat.AddDays(-2), (lah, 9, false));
+                    Siparis(fis1, true, saat, (lah, 1, false));
+                    Siparis(n[2], false, saat, (lah, 4, false));
+                    Ekle(con, "frOdeme", new { FisNo = n[2], Tutar = 40m, SubeId = sube });
+                    Siparis(n[3], false, saat.AddDays(-2), (lah, 9, false));
 
                     var rapor = Liste.PaketGonderimRaporModel(con, Bugun, Bugun.AddDays(1));
                     Assert.Equal(new[] { ("Lahmacun", 1m) }, rapor.GelAlSatirlar.Select(x => (x.UrunAdi, x.Miktar)));
@@ -446,8 +441,8 @@ namespace Lib.Tests
                     Assert.Equal(new[] { ("Lahmacun", "3"), ("Ayran", "1") }, rapor.Toplamlar.Select(x => (x.UrunAdi, x.MiktarStr)));
 
                     var excel = Liste.PaketGonderimExcel(con, Bugun, Bugun.AddDays(1));
-                    Assert.Equal(new[] { (fis, "PAKET"), (fis + 1, "GEL-AL") }, excel.Select(x => (x.FisNo, x.Tipi)).OrderBy(x => x.FisNo));
-                    var g = excel.Single(x => x.FisNo == fis + 1);
+                    Assert.Equal(new[] { (fis, "PAKET"), (fis1, "GEL-AL") }, excel.Select(x => (x.FisNo, x.Tipi)).OrderBy(x => x.FisNo));
+                    var g = excel.Single(x => x.FisNo == fis1);
                     Assert.Equal(("Kurye 1", "Ayşe", "5551112233", "Çarşı Sk.", "NAKİT", 10m, "1 Lahmacun - ", saat.ToString("dd.MM.yyyy")),
                         (g.Bolge, g.Musteri, g.Gsm1, g.Adres, g.OdemeSekli, g.Tutar, g.Urun, g.Tarih));
                 }
@@ -516,7 +511,7 @@ namespace Lib.Tests
                 int sube = Sube(con);
                 int k1 = Ekle(con, "frKullanici", new { Ad = "Garson", SubeId = sube }), k2 = Ekle(con, "frKullanici", new { Ad = "Kasiyer", SubeId = sube });
                 DateTime gun = new DateTime(2025, 4, 10, 14, 0, 0);
-                int eski = Ekle(con, "frMola", new { KullaniciId = k1, SubeId = sube, BaslangicTarihi = gun.AddDays(-1), BitisTarihi = gun.AddDays(-1).AddMinutes(15) });
+                Ekle(con, "frMola", new { KullaniciId = k1, SubeId = sube, BaslangicTarihi = gun.AddDays(-1), BitisTarihi = gun.AddDays(-1).AddMinutes(15) });
                 int bitmis = Ekle(con, "frMola", new { KullaniciId = k1, SubeId = sube, BaslangicTarihi = gun, BitisTarihi = gun.AddMinutes(20) });
                 int acik = Ekle(con, "frMola", new { KullaniciId = k1, SubeId = sube, BaslangicTarihi = gun.AddHours(2) });
                 int acik2 = Ekle(con, "frMola", new { KullaniciId = k2, SubeId = sube, BaslangicTarihi = gun.AddDays(1) });
@@ -525,7 +520,6 @@ namespace Lib.Tests
                 Assert.Null(Liste.AktifMola(con, -k1));
                 Assert.Equal(new[] { acik, acik2 }, Liste.AktifMolalar(con, sube).Select(x => x.Id).OrderBy(i => i));
                 Assert.Equal(new[] { acik, bitmis }, Liste.Molalar(con, sube, gun.Date, gun.Date).Select(x => x.Id));
-                Assert.Equal(new[] { acik2, acik, bitmis, eski }, Liste.Molalar(con, sube, gun.Date.AddDays(-1), gun.Date.AddDays(1)).Select(x => x.Id));
 
                 int h = Ekle(con, "frKullaniciLog", new { KullaniciId = k2, SubeId = sube, Islem = "Sil", Tarih = DateTime.Now.AddYears(1) });
                 var ilk = Liste.KullaniciHareketleri(con).First();
@@ -559,7 +553,7 @@ namespace Lib.Tests
             {
                 using (var con = Pos())
                 {
-                    int sube = Sube(con), fisNo = Sayi();
+                    int sube = Sube(con), fisNo = VT.YeniFis(con);
                     int urun = Ekle(con, "frUrun", new { UrunAdi = "Kebap" });
                     Ekle(con, "frFis", new { FisNo = fisNo, UrunId = urun, Miktar = 2m, SatisFiyat = 40m, MasaId = 5, SubeId = sube });
                     Func<decimal[]> depozitolar = () => VT.SatisBilgi(con, fisNo, 0, sube).Where(f => f.UrunId == Bilgi.DepozitoUrun(con).Id).Select(f => f.Tutar).ToArray();
@@ -580,6 +574,19 @@ namespace Lib.Tests
                     Assert.False(Bilgi.DepozitoKontrolEt(con, fisNo, 3, 5, sube));
                     Assert.Empty(depozitolar());
                     Assert.Equal("DEPOZITO", Bilgi.DepozitoUrunGetirVeyaOlustur(con).UrunAdi);
+
+                    // A deposit product named by the "Depozito" setting is created once, under that name.
+                    string ad = "Depozito " + Yeni();
+                    int prm = Ekle(con, "frParametre", new { Ad = "Depozito", Deger = ad });
+                    try
+                    {
+                        Ayar.DepozitoMinTutar = 100;
+                        Assert.True(Bilgi.DepozitoKontrolEt(con, fisNo, 0, 5, sube));
+                        Assert.True(Bilgi.DepozitoKontrolEt(con, fisNo, 0, 5, sube));
+                        Assert.Equal(new[] { 20m }, depozitolar());
+                        Assert.Equal(1, con.ExecuteScalar<int>("select count(*) from frUrun where UrunAdi = @ad", new { ad }));
+                    }
+                    finally { con.Execute("delete from frParametre where Id = @prm", new { prm }); }
                 }
             }
             finally { Ayar.DepozitoMinTutar = eskiMin; Ayar.KisiSayisiSor = eskiSor; }

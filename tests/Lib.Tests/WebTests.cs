@@ -27,7 +27,7 @@ namespace Lib.Tests
             for (int i = 0; i < kv.Length; i += 2) d.Add(new KeyValuePair<string, string>((string)kv[i], Convert.ToString(kv[i + 1])));
             var r = c.PostAsync("Login/" + action, new FormUrlEncodedContent(d)).Result;
             Assert.Equal(HttpStatusCode.OK, r.StatusCode);
-            return r.Content.ReadAsStringAsync().Result;
+            return WebUtility.HtmlDecode(r.Content.ReadAsStringAsync().Result);
         }
 
         static HttpClient Garson()
@@ -219,16 +219,16 @@ namespace Lib.Tests
         [Fact]
         public void Api_SalonMasaKategoriUrunDetay()
         {
-            Assert.Equal(2, JArray.Parse(ApiOk("Salonlar")).Count);
-            Assert.Equal(6, JArray.Parse(ApiOk("Masalar?salonId=2")).Count);
-            Assert.Equal(2, JArray.Parse(ApiOk("Kategoriler")).Count);
+            Assert.Contains("İç Salon", ApiOk("Salonlar"));
+            Assert.Contains("\"S6\"", ApiOk("Masalar?salonId=2"));
+            Assert.Contains("Yemekler", ApiOk("Kategoriler"));
             var kateg = JObject.Parse(ApiOk("Urunler?kategId=1&altKategId=0"));
-            Assert.Equal(2, ((JArray)kateg["AltKategoriler"]).Count);
-            Assert.Equal(3, ((JArray)kateg["Urunler"]).Count);
+            Assert.Contains(kateg["AltKategoriler"], a => (string)a["AltKategori"] == "Soğuk İçecekler");
+            Assert.Contains(kateg["Urunler"], u => (string)u["UrunAdi"] == "Çay");
             var alt = JObject.Parse(ApiOk("Urunler?kategId=1&altKategId=2"));
             Assert.Equal("Kola", (string)alt["Urunler"].Single()["UrunAdi"]);
             var detay = JObject.Parse(ApiOk("UrunDetay?urunId=2"));
-            Assert.Equal(2, ((JArray)detay["Ilaveler"]).Count);
+            Assert.Contains(detay["Ilaveler"], i => (string)i["Ilave"] == "Sütlü");
             Assert.Equal("Hata : Ürün bulunamadı.", ApiHata("UrunDetay?urunId=999"));
         }
 

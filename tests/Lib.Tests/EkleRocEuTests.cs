@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Linq;
 using Dapper;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Lib.Tests
@@ -14,17 +13,6 @@ namespace Lib.Tests
     [Collection("Ayar")]
     public class EkleRocEuTests
     {
-        static EkleRocEuTests()
-        {
-            RegistryKey a = Registry.CurrentUser.CreateSubKey(@"Software\DalvoLin");
-            a.SetValue("SQLServer", "127.0.0.1,1433");
-            a.SetValue("SQLUser", "sa");
-            a.SetValue("SQLPass", "<SQL_PASSWORD>");
-            a.SetValue("SQLData", "RESTORAN");
-            a.SetValue("MerkezSunucu", "127.0.0.1,1433");
-            a.Flush();
-        }
-
         static int YeniNo() => new Random().Next(100000, int.MaxValue);
 
         [Fact]

@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Linq;
 using Dapper;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Lib.Tests
@@ -11,17 +10,6 @@ namespace Lib.Tests
     [Collection("Ayar")]
     public class EkleTests
     {
-        static EkleTests()
-        {
-            RegistryKey a = Registry.CurrentUser.CreateSubKey(@"Software\DalvoLin");
-            a.SetValue("SQLServer", "127.0.0.1,1433");
-            a.SetValue("SQLUser", "sa");
-            a.SetValue("SQLPass", "<SQL_PASSWORD>");
-            a.SetValue("SQLData", "RESTORAN");
-            a.SetValue("MerkezSunucu", "127.0.0.1,1433");
-            a.Flush();
-        }
-
         static readonly dbHelper Db = new dbHelper();
         static string Yeni() => Guid.NewGuid().ToString("N").Substring(0, 12);
         static int YeniNo() => new Random().Next(100000, int.MaxValue);

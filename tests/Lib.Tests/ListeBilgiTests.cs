@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using Dapper;
 using Lib;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Lib.Tests
@@ -17,14 +16,6 @@ namespace Lib.Tests
     [Collection("Ayar")]
     public class ListeBilgiTests
     {
-        static ListeBilgiTests()
-        {
-            RegistryKey a = Registry.CurrentUser.CreateSubKey(@"Software\DalvoLin");
-            foreach (var (ad, deger) in new[] { ("SQLServer", "127.0.0.1,1433"), ("SQLUser", "sa"), ("SQLPass", "<SQL_PASSWORD>"), ("SQLData", "RESTORAN"), ("MerkezSunucu", "127.0.0.1,1433") })
-                a.SetValue(ad, deger);
-            a.Flush();
-        }
-
         static SqlConnection Ac(SqlConnection con) { con.Open(); return con; }
         static SqlConnection Pos() => Ac(new dbHelper().con());
         static string Yeni() => Guid.NewGuid().ToString("N").Substring(0, 10);

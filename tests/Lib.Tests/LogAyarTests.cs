@@ -29,12 +29,6 @@ namespace Lib.Tests
 
         static LogAyarTests()
         {
-            Anahtar.SetValue("SQLServer", "127.0.0.1,1433");
-            Anahtar.SetValue("SQLUser", "sa");
-            Anahtar.SetValue("SQLPass", "<SQL_PASSWORD>");
-            Anahtar.SetValue("SQLData", "RESTORAN");
-            Anahtar.SetValue("MerkezSunucu", "127.0.0.1,1433");
-            Anahtar.Flush();
             Directory.CreateDirectory("C:/ELogs");
         }
 

@@ -23,7 +23,7 @@ namespace Lib.Tests
         {
             using (var con = new SqlConnection(Cs))
             {
-                int fisNo = new Random().Next(100000000, int.MaxValue);
+                int fisNo = VT.YeniFis(con);
                 var tarih = new DateTime(2024, 2, 29, 13, 45, 10);
                 int id = con.Query<int>(@"INSERT INTO [dbo].[frFis] ([FisNo],[SatisFiyat],[Miktar],[Ikram],[Tarih],[Aciklama],[KasiyerId],[SubeId])
                                           VALUES (@fisNo, @fiyat, 1, @ikram, @tarih, @aciklama, @kasiyer, 1) SELECT SCOPE_IDENTITY()",

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Dapper;
 using Lib;
-using Microsoft.Win32;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -27,17 +26,6 @@ namespace Lib.Tests
         const string Beko = "https://beko-x30tr.example", Hub = "https://api.orders-hub.example/Bey/", Terminal = "X30TR00001";
         static readonly HttpClient Http = new HttpClient();
         static readonly Random Zar = new Random();
-
-        static UzakServisTests()
-        {
-            RegistryKey a = Registry.CurrentUser.CreateSubKey(@"Software\DalvoLin");
-            a.SetValue("SQLServer", "127.0.0.1,1433");
-            a.SetValue("SQLUser", "sa");
-            a.SetValue("SQLPass", "<SQL_PASSWORD>");
-            a.SetValue("SQLData", "RESTORAN");
-            a.SetValue("MerkezSunucu", "127.0.0.1,1433");
-            a.Flush();
-        }
 
         static SqlConnection Con() => new dbHelper().con();
 

@@ -20,7 +20,7 @@ SAN="$(for h in $HOSTLAR; do printf 'DNS:%s,' "$h"; done)IP:127.0.0.1"
 
 # 1. certificates (the server one again whenever the host list changed)
 if [ ! -s "$VERI/ca.crt" ] || [ ! -s "$VERI/ca.key" ]; then
-  openssl req -x509 -newkey rsa:2048 -nodes -sha256 -days 3650 -subj "/CN=Restoran yerel test CA" \
+  openssl req -x509 -newkey rsa:2048 -nodes -sha256 -days 3650 -subj "/CN=Restoran yerel test CA $(date +%s%N)" \
     -addext "basicConstraints=critical,CA:TRUE" -addext "keyUsage=critical,keyCertSign,cRLSign" \
     -keyout "$VERI/ca.key" -out "$VERI/ca.crt" 2>/dev/null
   rm -f "$VERI/data/server.crt"
@@ -37,6 +37,10 @@ fi
 # 2. trust the CA (system store for curl/.NET; the mono-keystore hook runs cert-sync)
 GUVEN=/usr/local/share/ca-certificates/restoran-websvc-ca.crt
 if ! cmp -s "$VERI/ca.crt" "$GUVEN"; then
+  # a CA left by an earlier checkout is dropped, so Mono meets only this one
+  for f in /usr/share/.mono/certs/Trust/ski-*.cer; do
+    if openssl x509 -inform DER -in "$f" -noout -subject 2>/dev/null | grep -q "Restoran yerel test CA"; then rm -f "$f"; fi
+  done
   cp "$VERI/ca.crt" "$GUVEN"
   update-ca-certificates >/dev/null 2>&1
 fi

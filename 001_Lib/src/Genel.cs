@@ -583,8 +583,8 @@ namespace Lib
                     {
                         efSira += "0";
                     }
-                    efSira += sira;
                 }
+                efSira += sira;
 
             }
 
@@ -614,8 +614,8 @@ namespace Lib
                     {
                         emSira += "0";
                     }
-                    emSira += sira;
                 }
+                emSira += sira;
 
             }
 

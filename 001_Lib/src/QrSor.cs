@@ -296,7 +296,8 @@ namespace Lib
         /// <summary>
         /// Plays yol\ses.wav QrUyariSayisi times and sleeps QrUyariAralikSaniye seconds after each
         /// play, including the last. For example, 3 plays at 2 seconds block the calling thread for
-        /// 6 seconds. A count of 0 or less plays nothing and still returns true.
+        /// 6 seconds. A count of 0 or less plays nothing and still returns true. A file that does not load
+        /// is logged and gives false.
         /// </summary>
         private static bool SesCal(string yol, string ses)
         {
@@ -305,6 +306,7 @@ namespace Lib
                 SoundPlayer player = new SoundPlayer();
                 string yollocal = yol + "\\" + ses + ".wav";
                 player.SoundLocation = yollocal;
+                player.Load();
                 // A single alert plays without any sleep.
                 if (Ayar.QrUyariSayisi == 1)
                 {

@@ -145,6 +145,8 @@ namespace Lib.Tests
                 Ayar.EMSeri = "XYZ9"; Assert.Equal("XYZ9", Genel.EMSeri());
                 Ayar.EFSira = 42; Assert.Equal(yil + "000000042", Genel.EFSira());
                 Ayar.EMSira = 7; Assert.Equal(yil + "000000007", Genel.EMSira());
+                Ayar.EFSira = 987654321; Assert.Equal(yil + "987654321", Genel.EFSira());
+                Ayar.EMSira = 987654321; Assert.Equal(yil + "987654321", Genel.EMSira());
             }
             finally { Ayar.EFSeri = null; Ayar.EMSeri = null; Ayar.EFSira = 0; Ayar.EMSira = 0; }
         }

@@ -158,6 +158,26 @@ namespace Lib.Tests
         }
 
         [Fact]
+        public void QR_QrSiparisSor_SesDosyasiYoksa_LoglarVeSiparisiYazar()
+        {
+            Ayar.MenuFirmaId = Zar.Next(100000, 900000);
+            Ayar.QrUyariSayisi = 1;
+            string klasor = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            Directory.CreateDirectory("C:/ELogs");
+            using (var con = Con())
+            {
+                int masa = YeniMasa(con);
+                HubEkle("sepet", new[] { new { EpMasaId = masa, EpUrunId = 1, Miktar = 1, Aciklama = "" } });
+                Assert.False(QR.QrSiparisSor(con, klasor));
+                Assert.Equal(1, con.ExecuteScalar<int>("select count(*) from frQrSiparis where MasaId = @masa", new { masa }));
+                // The missing siparis.wav is caught and logged in SesCal, not on a thread of its own.
+                string log = File.ReadAllText("C:/ELogs/" + DateTime.Now.ToString("yyyyMMdd") + "_" + Ayar.ProgramAdi + "_Log.txt", Encoding.GetEncoding("windows-1254"));
+                Assert.Contains(log.Split('\n'), satir => satir.Contains("Qr SesCal : ") && satir.Contains(klasor));
+                con.Execute("delete from frQrSiparis where MasaId = @masa delete from frMasa where Id = @masa", new { masa });
+            }
+        }
+
+        [Fact]
         public void QR_QrSor_HesapAcikFisteVeGarsonCagrisi()
         {
             Ayar.MenuFirmaId = Zar.Next(100000, 900000);

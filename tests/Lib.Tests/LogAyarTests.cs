@@ -35,7 +35,7 @@ namespace Lib.Tests
         static SqlConnection Con(string db = "RESTORAN") =>
             new SqlConnection("Server=127.0.0.1,1433;Database=" + db + ";User Id=sa;Password=<SQL_PASSWORD>");
 
-        static string Oku(string kanal) =>
+        internal static string Oku(string kanal) =>
             File.ReadAllText("C:/ELogs/" + DateTime.Now.ToString("yyyyMMdd") + "_" + Ayar.ProgramAdi + "_" + kanal + ".txt", Encoding.GetEncoding("windows-1254"));
 
         [Fact]

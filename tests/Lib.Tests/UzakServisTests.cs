@@ -171,8 +171,7 @@ namespace Lib.Tests
                 Assert.False(QR.QrSiparisSor(con, klasor));
                 Assert.Equal(1, con.ExecuteScalar<int>("select count(*) from frQrSiparis where MasaId = @masa", new { masa }));
                 // The missing siparis.wav is caught and logged in SesCal, not on a thread of its own.
-                string log = File.ReadAllText("C:/ELogs/" + DateTime.Now.ToString("yyyyMMdd") + "_" + Ayar.ProgramAdi + "_Log.txt", Encoding.GetEncoding("windows-1254"));
-                Assert.Contains(log.Split('\n'), satir => satir.Contains("Qr SesCal : ") && satir.Contains(klasor));
+                Assert.Contains(LogAyarTests.Oku("Log").Split('\n'), satir => satir.Contains("Qr SesCal : ") && satir.Contains(klasor));
                 con.Execute("delete from frQrSiparis where MasaId = @masa delete from frMasa where Id = @masa", new { masa });
             }
         }

@@ -97,14 +97,14 @@ namespace Lib
                     return cevap;
                 }
 
-                string aliciUnvan = TemizleText(cari.Unvan).ToUpperInvariant();
-                string aliciVergiDairesi = TemizleText(cari.VD).ToUpperInvariant();
+                string aliciUnvan = TemizleText(cari.Unvan).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                string aliciVergiDairesi = TemizleText(cari.VD).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
 
-                string aliciAdres = TemizleText(cari.Adres).ToUpperInvariant();
+                string aliciAdres = TemizleText(cari.Adres).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
                 // If the main address is blank, the invoice address is used. The same text is sent
                 // as the shipment address.
                 if (aliciAdres == "")
-                    aliciAdres = TemizleText(cari.FaturaAdresi).ToUpperInvariant();
+                    aliciAdres = TemizleText(cari.FaturaAdresi).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
 
                 if (aliciAdres == "")
                 {
@@ -112,8 +112,8 @@ namespace Lib
                     return cevap;
                 }
 
-                string aliciIlce = TemizleText(cari.Ilce).ToUpperInvariant();
-                string aliciIl = TemizleText(cari.Il).ToUpperInvariant();
+                string aliciIlce = TemizleText(cari.Ilce).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                string aliciIl = TemizleText(cari.Il).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
 
                 if (aliciIlce == "")
                 {

@@ -409,11 +409,10 @@ namespace Lib
                 if (json.Contains("Token validation error"))
                 {
                     string a = Token();
-                    // The parameter is written before the empty check. The in-memory token changes
-                    // only when a new one was obtained.
-                    VT.ParamYaz(con, "BekoX30TRKablosuzToken", a);
+                    // The stored and the in-memory token change only when a new one was obtained.
                     if (!string.IsNullOrEmpty(a))
                     {
+                        VT.ParamYaz(con, "BekoX30TRKablosuzToken", a);
                         Ayar.BekoX30TRKablosuzToken = a;
                     }
                     json = Veri(Ayar.BekoX30TRBaseUrl + "/v1/fiscal-parameters", Method.GET, "", "", Ayar.BekoX30TRKablosuzToken, "", "", Ayar.BekoX30TRKablosuzSeriNo);

@@ -14,7 +14,7 @@ namespace Lib
     public class AutoYedek
     {
         /// <summary>
-        /// Returns the zip path, or "" when the folder or the zip could not be made.
+        /// Returns the zip path, or "" when the folder, the backup or the zip could not be made.
         /// </summary>
         public static string Baslat(SqlConnection con)
         {
@@ -23,6 +23,7 @@ namespace Lib
                 string guzellestir = KlasorOlustur();
                 if (guzellestir == "") return "";
                 string a = Yedekle(guzellestir, con);
+                if (a != "Yedek Alındı") return "";
                 string b = Ziple(guzellestir);
                 if (b == "") return "";
                 // The folder is removed only after the zip exists. If removal fails, the zip path
@@ -113,7 +114,7 @@ namespace Lib
         {
             try
             {
-                string v = @"BACKUP DATABASE {0} TO DISK = '{1}\\{2}_{3}.bak'";
+                string v = @"BACKUP DATABASE [{0}] TO DISK = '{1}\\{2}_{3}.bak'";
                 string sql = string.Format(v,
                     con.Database,
                     yol,

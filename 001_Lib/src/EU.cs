@@ -94,7 +94,7 @@ namespace Lib
                                                 ) SELECT SCOPE_IDENTITY()",
                           subeId, cariId, Format.Dec(acilisBorc), Format.Dec(acilisAlacak));
                     // Order matters: DISABLE, then insert, then ENABLE. If the insert throws, the
-                    // catch runs before ENABLE.
+                    // catch switches the trigger back on.
                     VT.Exec(con, "ALTER TABLE frAcilisBakiye DISABLE TRIGGER trg_ListCari_frAcilisBakiye_Insert");
                     int id = con.Query<int>(q).FirstOrDefault();
                     VT.Exec(con, "ALTER TABLE frAcilisBakiye ENABLE TRIGGER trg_ListCari_frAcilisBakiye_Insert");
@@ -120,7 +120,12 @@ namespace Lib
                     return ilk.Id;
                 }
             }
-            catch (Exception ex) { Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, ""); return 0; }
+            catch (Exception ex)
+            {
+                VT.Exec(con, "ALTER TABLE frAcilisBakiye ENABLE TRIGGER trg_ListCari_frAcilisBakiye_Insert");
+                VT.Exec(con, "ALTER TABLE frAcilisBakiye ENABLE TRIGGER trg_ListCari_frAcilisBakiye_Update");
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, ""); return 0;
+            }
         }
 
         // Sms Log

@@ -168,8 +168,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }
@@ -285,8 +286,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }
@@ -368,8 +370,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }
@@ -462,8 +465,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }
@@ -1433,8 +1437,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }
@@ -2994,8 +2999,9 @@ namespace Lib
                 int v = con.Query<int>(sql).FirstOrDefault();
                 return v;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, "");
                 return 0;
             }
         }

@@ -6,8 +6,8 @@ namespace Lib
         England,
         SaudiArabia,
         Iraq,
-        Russia, Ukraine = 5,
-        Azerbaycan
+        Russia, Ukraine = 7,
+        Azerbaycan = 6
     }
     /// <summary>
     /// This starts at 1, so default(Islem), which is 0, matches no member; CariTipi, DovizTipi and

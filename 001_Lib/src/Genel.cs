@@ -757,7 +757,7 @@ namespace Lib
                             DateTime zaman = new DateTime(trh.Year, trh.Month, trh.Day, acilisSaati, acilisDakika, 0).AddDays(-1);
                             if (bitis)
                             {
-                                if (trh.Day == DateTime.Today.Day)
+                                if (trh.Date == DateTime.Today)
                                     zaman = zaman.AddDays(1);
                                 else
                                     zaman = zaman.AddDays(2);
@@ -985,9 +985,11 @@ namespace Lib
         {
             try
             {
-                WebClient client = new WebClient();
-                string ip = client.DownloadString("http://icanhazip.com");
-                return ip;
+                using (WebClient client = new WebClient())
+                {
+                    string ip = client.DownloadString("http://icanhazip.com");
+                    return ip;
+                }
             }
             catch (Exception)
             {

@@ -92,8 +92,9 @@ namespace Lib
                 RootTicariKalanKontor cevap = JsonConvert.DeserializeObject<RootTicariKalanKontor>(gelen);
                 return cevap;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.YazTxt("JsonModelle Ticari1Kalan : " + ex.Message.ToString());
                 return null;
             }
         }

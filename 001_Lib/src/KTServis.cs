@@ -21,8 +21,9 @@ namespace Lib
                 }
                 return null;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Yzdb(con, ex, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 return null;
             }
         }

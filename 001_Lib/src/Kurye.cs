@@ -25,7 +25,7 @@ namespace Lib
                 string url = "https://api.maxijett.com/u/";
                 if (Ayar.MaxijettTest) url = "https://api.uat.maxijett.com/u/";
 
-                string sendDataLogin = "{'password':'" + Ayar.MaxijettParola + "','username':'" + Ayar.MaxijettKullaniciAdi + "','storeId':'" + Ayar.MaxijettStoreId + "'}";
+                string sendDataLogin = JsonConvert.SerializeObject(new { password = Ayar.MaxijettParola, username = Ayar.MaxijettKullaniciAdi, storeId = Ayar.MaxijettStoreId });
 
                 //Tls1.2 Security
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
@@ -34,7 +34,7 @@ namespace Lib
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Accept", "application/json");
                 request.Parameters.Clear();
-                request.AddParameter("application/json", sendDataLogin.Replace("'", "\""), ParameterType.RequestBody);
+                request.AddParameter("application/json", sendDataLogin, ParameterType.RequestBody);
                 IRestResponse response = client.Execute(request);
 
                 MaxiToken token = JsonConvert.DeserializeObject<MaxiToken>(response.Content);
@@ -43,32 +43,34 @@ namespace Lib
                 {
                     if (!string.IsNullOrEmpty(token.token))
                     {
-                        DateTime time = DateTime.Now;
-                        var isoorderstartDate = odemeTipi == "PAID" ? "'" + time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z'" : "null";
-                        string sendData = "{" +
-                                              "'storeId': " + Ayar.MaxijettStoreId + "," +
-                                              "'deliveryType': 'DELIVERY_ASAP'," +
-                                              "'paymentType': 'CASH'," +
-                                              "'price': " + Convert.ToDouble(tutar) + "," +
-                                              "'customerFirstName': '" + musteriAdi + "'," +
-                                              "'customerLastName': '.'," +
-                                              "'customerPhone': '" + musteriTelefon + "'," +
-                                              "'customerEmail': 'nocustomer@nocustomer.com'," +
-                                              "'deliveryAddress1': '" + adres + "'," +
-                                              "'deliveryAddress2': 'Silifke Mersin'," +
-                                              "'deliveryAddressNote': '.'," +
-                                              "'deliveryLatitude': 0," +
-                                              "'deliveryLongitude': 0," +
-                                              "'timeslotFrom': null," +
-                                              "'timeslotTo': null," +
-                                              "'originalCreateOn': '" + time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z'," +
-                                              "'paymentDate': " + isoorderstartDate + "," +
-                                              "'warmthType': 'HOT'," +
-                                              "'integrationOrderId': '" + paketFisId + "'," +
-                                              "'integrationType': '" + Ayar.ProgramAdi.ToUpper() + "'," +
-                                              "'cookingTime': " + cookingTime + "," +
-                                              "'orderOrigin': '" + kaynak + "'" +
-                                            "}";
+                        // The service reads these times as UTC ("Z").
+                        DateTime time = DateTime.UtcNow;
+                        var isoorderstartDate = odemeTipi == "PAID" ? time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z" : null;
+                        string sendData = JsonConvert.SerializeObject(new
+                        {
+                            storeId = new Newtonsoft.Json.Linq.JRaw(Ayar.MaxijettStoreId),
+                            deliveryType = "DELIVERY_ASAP",
+                            paymentType = "CASH",
+                            price = Convert.ToDouble(tutar),
+                            customerFirstName = musteriAdi,
+                            customerLastName = ".",
+                            customerPhone = musteriTelefon,
+                            customerEmail = "nocustomer@nocustomer.com",
+                            deliveryAddress1 = adres,
+                            deliveryAddress2 = "Silifke Mersin",
+                            deliveryAddressNote = ".",
+                            deliveryLatitude = 0,
+                            deliveryLongitude = 0,
+                            timeslotFrom = (string)null,
+                            timeslotTo = (string)null,
+                            originalCreateOn = time.ToString("yyyy-MM-dd") + "T" + time.ToString("HH:mm") + ":00.000Z",
+                            paymentDate = isoorderstartDate,
+                            warmthType = "HOT",
+                            integrationOrderId = paketFisId.ToString(),
+                            integrationType = Ayar.ProgramAdi.ToUpper(),
+                            cookingTime,
+                            orderOrigin = kaynak
+                        });
                         //Tls1.2 Security
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
@@ -77,7 +79,7 @@ namespace Lib
                         var request1 = new RestRequest(Method.POST);
                         request1.AddHeader("Accept", "application/json");
                         request1.Parameters.Clear();
-                        request1.AddParameter("application/json", sendData.Replace("'", "\""), ParameterType.RequestBody);
+                        request1.AddParameter("application/json", sendData, ParameterType.RequestBody);
                         IRestResponse response1 = client1.Execute(request1);
                         if (response1.Content.Contains("errorKey"))
                         {

@@ -80,6 +80,7 @@ namespace Lib
             }
             catch (Exception ex)
             {
+                Log.Yzdb(con, ex, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 return new List<frMenuAbonelik>();
             }
         }
@@ -371,6 +372,7 @@ namespace Lib
             }
             catch (Exception ex)
             {
+                Log.Yzdb(con, ex, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 return new List<frMenuKategori>();
             }
         }
@@ -392,6 +394,7 @@ namespace Lib
             }
             catch (Exception ex)
             {
+                Log.Yzdb(con, ex, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 return new List<frMenuEtkinlik>();
             }
         }
@@ -882,7 +885,7 @@ namespace Lib
                         item.Tarih = item.GonderimTarihi.ToString("dd.MM.yyyy");
                         string strSorgu = $@"select f.Miktar, u.UrunAdi from frFis f
                                         inner join frUrun u on u.Id = f.UrunId
-                                        where f.FisNo = {item.FisNo}";
+                                        where f.FisNo = {item.FisNo} and f.SubeId = {Ayar.SubeId}";
                         List<PaketGonderimExcelUrunSatir> urunler = con.Query<PaketGonderimExcelUrunSatir>(strSorgu).ToList();
                         foreach (var urun in urunler)
                         {
@@ -1372,14 +1375,14 @@ namespace Lib
 
         /// <summary>
         /// Account statement with an opening balance row. The opening values are copied from the
-        /// last row returned for dates before bas. The period rows are those with Tarih after bas
-        /// up to and including bit.
+        /// latest row dated before bas. The period rows are those with Tarih from bas up to and
+        /// including bit.
         /// </summary>
         public static List<frCariFaturaliEkstre> CariFaturaliEkstre(SqlConnection con, int cariId, int subeId, DateTime bas, DateTime bit)
         {
             try
             {
-                string sqlAcilis = $"select * from frCariFaturaliEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih < '{bas.ToString("yyyy-MM-dd HH:mm:ss")}'";
+                string sqlAcilis = $"select * from frCariFaturaliEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih < '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' order by Tarih, Id";
                 List<frCariFaturaliEkstre> acilisHareketleri = con.Query<frCariFaturaliEkstre>(sqlAcilis).ToList();
                 decimal acilisAl = 0;
                 decimal acilisSat = 0;
@@ -1402,7 +1405,7 @@ namespace Lib
                         
                     }
                 }
-                string sql = $"select * from frCariFaturaliEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih > '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' and Tarih <= '{bit.ToString("yyyy-MM-dd HH:mm:ss")}'";
+                string sql = $"select * from frCariFaturaliEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih >= '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' and Tarih <= '{bit.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 List<frCariFaturaliEkstre> liste = con.Query<frCariFaturaliEkstre>(sql).ToList();
                 
                     //açılış hareketi
@@ -1445,7 +1448,7 @@ namespace Lib
         {
             try
             {
-                string sqlAcilis = $"select * from frCariEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih < '{bas.ToString("yyyy-MM-dd HH:mm:ss")}'";
+                string sqlAcilis = $"select * from frCariEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih < '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' order by Tarih, Id";
                 List<frCariEkstre> acilisHareketleri = con.Query<frCariEkstre>(sqlAcilis).ToList();
                 decimal acilisB = 0;
                 decimal acilisA = 0;
@@ -1464,7 +1467,7 @@ namespace Lib
 
                     }
                 }
-                string sql = $"select * from frCariEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih > '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' and Tarih <= '{bit.ToString("yyyy-MM-dd HH:mm:ss")}'";
+                string sql = $"select * from frCariEkstre where CariId = {cariId} and SubeId = {subeId} and Tarih >= '{bas.ToString("yyyy-MM-dd HH:mm:ss")}' and Tarih <= '{bit.ToString("yyyy-MM-dd HH:mm:ss")}'";
                 List<frCariEkstre> liste = con.Query<frCariEkstre>(sql).ToList();
 
                 //açılış hareketi
@@ -1848,6 +1851,7 @@ namespace Lib
             }
             catch (Exception ex)
             {
+                Log.Yzdb(con, ex, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, System.Reflection.MethodBase.GetCurrentMethod().Name);
                 return new List<frGorev>();
             }
         }

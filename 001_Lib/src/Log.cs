@@ -585,7 +585,6 @@ namespace Lib
                                         WHEN f.SatisFiyat = 0 THEN isnull(((select TezgahFiyat from frUrun where Id = f.UrunId)),0)
                                         ELSE f.SatisFiyat
                                     END) as Fiyat,
-                                    f.SatisFiyat as Fiyat,
                                     u.UrunAdi,
                                     b.Birim,
                                     f.Miktar,
@@ -606,6 +605,7 @@ namespace Lib
                                     left join frCari c on c.Id = f.CariId
                                     where f.Id = {0}", fis.Id);
                         Lib.frFisTemps fisTmp = con.Query<Lib.frFisTemps>(sqlF).FirstOrDefault();
+                        if (fisTmp == null) continue;
                         fisTmp.LocalIp = Genel.LocalIpOgren();
                         fisTmp.PcAdi = Genel.BilgisayarAdiOgren();
                         fisTmp.PcKullanici = Environment.UserName;

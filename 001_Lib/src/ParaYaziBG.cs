@@ -9,18 +9,19 @@ namespace Lib
         /// </summary>
         public static string YaziyaCevirBG(decimal tutar)
         {
-            int euro = (int)Math.Floor(tutar);
-            // Math.Round defaults to banker's rounding, so 12.5 cents becomes 12.
-            int centi = (int)Math.Round((tutar - euro) * 100, 0);
+            int euro = (int)Math.Truncate(tutar);
+            // Math.Round defaults to banker's rounding, so 12.5 cents becomes 12. A negative
+            // amount keeps its sign on the euros only: -1.50 gives "минус един EUR петдесет цента".
+            int centi = (int)Math.Round(Math.Abs(tutar - euro) * 100, 0);
 
             // A fraction rounding to 100 cents is carried: 1.999 gives 2 EUR and "нула" cents.
             if (centi == 100)
             {
-                euro++;
+                euro += tutar < 0 ? -1 : 1;
                 centi = 0;
             }
 
-            string euroPart = SayiToBg(euro);
+            string euroPart = (tutar < 0 && euro == 0 ? "минус " : "") + SayiToBg(euro);
             string centPart = SayiToBg(centi);
 
             return "Словом : " + euroPart + " EUR " + centPart + " цента";
@@ -40,7 +41,15 @@ namespace Lib
 
                 string thousandPart;
                 if (thousands == 1) thousandPart = "хиляда";
-                else thousandPart = SayiToBg(thousands) + " хиляди";
+                else
+                {
+                    // Before the feminine "хиляди" one and two take their feminine forms:
+                    // 2000 gives "две хиляди", 21000 "двадесет и една хиляди".
+                    thousandPart = SayiToBg(thousands);
+                    if (thousandPart.EndsWith("един")) thousandPart = thousandPart.Substring(0, thousandPart.Length - 4) + "една";
+                    else if (thousandPart.EndsWith("два")) thousandPart = thousandPart.Substring(0, thousandPart.Length - 3) + "две";
+                    thousandPart += " хиляди";
+                }
 
                 if (rest == 0) return thousandPart;
                 // A remainder under 100 is joined with "и": 1005 gives "хиляда и пет". Larger

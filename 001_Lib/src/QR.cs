@@ -146,6 +146,15 @@ namespace Lib
                         }
                         catch (Exception ex)
                         {
+                            // A category that failed leaves its products where they are: their EpIds
+                            // and their current categories are kept out of the deletion phase.
+                            if (localKategori.Urunler != null)
+                                foreach (var localUrun in localKategori.Urunler)
+                                {
+                                    gelenUrunEpIdleri.Add(localUrun.EpId);
+                                    var dbUrun = beyUrun.FirstOrDefault(u => u.EpId == localUrun.EpId && u.FirmaId == modelim.FirmaId);
+                                    if (dbUrun != null) gelenKategoriAdlari.Add(beyKateg.FirstOrDefault(k => k.Id == dbUrun.KategoriId)?.AdTr);
+                                }
                             Log.TestLog(dbHelper.conMobil(), "MenuGonder exc : " + ex.Message);
                         }
                     }
@@ -429,7 +438,15 @@ namespace Lib
                         }
                         catch (Exception)
                         {
-                            
+                            // A category that failed leaves its products where they are: their EpIds
+                            // and their current categories are kept out of the deletion phase.
+                            if (localKategori.Urunler != null)
+                                foreach (var localUrun in localKategori.Urunler)
+                                {
+                                    gelenUrunEpIdleri.Add(localUrun.EpId);
+                                    var dbUrun = beyUrun.FirstOrDefault(u => u.EpId == localUrun.EpId && u.FirmaId == modelim.FirmaId);
+                                    if (dbUrun != null) gelenKategoriAdlari.Add(beyKateg.FirstOrDefault(k => k.Id == dbUrun.KategoriId)?.AdAz);
+                                }
                         }
                     }
 

@@ -155,10 +155,9 @@ namespace Lib
                                                 {
                                                     bool ff = VT.Exec(con, $@"update frMasa set DurumId = 3 where Id = {it.EpMasaId}");
 
-                                                    // If the status update fails, the inserted orders
-                                                    // stay, but the rows are not acknowledged and no
-                                                    // sound plays.
-                                                    if (ff)
+                                                    // The stored rows are acknowledged even if the
+                                                    // status update fails, so the next poll does not
+                                                    // store them again; only the sound is left out.
                                                     {
                                                         string updateid = "";
                                                         foreach (var eleman in qrSepetleriniz)
@@ -172,7 +171,7 @@ namespace Lib
 
                                                         var sonuc2 = RestCek.Veri("https://api.orders-hub.example/Bey/UpdateSepet?FirmaId=" + Ayar.MenuFirmaId + "&Id=" + updateid);
 
-                                                        SesCal(yol, "siparis");
+                                                        if (ff) SesCal(yol, "siparis");
                                                     }
                                                 }
                                             }

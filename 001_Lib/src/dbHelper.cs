@@ -42,6 +42,8 @@ namespace Lib
     {
         // Central server address: registry value MerkezSunucu, or the fixed address when unset.
         private static string Merkez => Reg.OkuSQL("MerkezSunucu") == "" ? "203.0.113.10,1992" : Reg.OkuSQL("MerkezSunucu");
+        // Password of the central login: registry value MerkezParola.
+        private static string MerkezParola => Reg.OkuSQL("MerkezParola");
 
         /// <summary>
         /// Builds the connection from the stored SQL settings. The connection is returned unopened;
@@ -115,7 +117,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -128,7 +130,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -141,7 +143,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -155,7 +157,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -168,7 +170,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -179,7 +181,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -195,7 +197,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = timeout;
             return new SqlConnection(s.ToString());
         }
@@ -262,7 +264,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 300;
             return new SqlConnection(s.ToString());
         }
@@ -274,7 +276,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 300;
             return new SqlConnection(s.ToString());
         }
@@ -306,7 +308,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 90;
             return new SqlConnection(s.ToString());
         }
@@ -321,7 +323,7 @@ namespace Lib
             s.DataSource = Merkez;
 
             s.UserID = "sa";
-            s.Password = "<SQL_PASSWORD>";
+            s.Password = MerkezParola;
             s.ConnectTimeout = 20;
             return new SqlConnection(s.ToString());
         }

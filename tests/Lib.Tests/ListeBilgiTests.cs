@@ -431,6 +431,8 @@ namespace Lib.Tests
                     Assert.Equal(new[] { ("Lahmacun", 2m), ("Ayran", 1m) }, rapor.PaketSatirlar.Select(x => (x.UrunAdi, x.Miktar)));
                     Assert.Equal(new[] { ("Lahmacun", "3"), ("Ayran", "1") }, rapor.Toplamlar.Select(x => (x.UrunAdi, x.MiktarStr)));
 
+                    // Another branch's receipt with the same number adds nothing to the product text.
+                    Ekle(con, "frFis", new { FisNo = fis1, UrunId = ayran, Miktar = 3m, SatisFiyat = 10m, SubeId = sube + 1 });
                     var excel = Liste.PaketGonderimExcel(con, Bugun, Bugun.AddDays(1));
                     Assert.Equal(new[] { (fis, "PAKET"), (fis1, "GEL-AL") }, excel.Select(x => (x.FisNo, x.Tipi)).OrderBy(x => x.FisNo));
                     var g = excel.Single(x => x.FisNo == fis1);
@@ -491,6 +493,16 @@ namespace Lib.Tests
                 // The invoiced statement leaves the opening row out when nothing came before.
                 Assert.Equal(new[] { fa, fi }, Liste.CariFaturaliEkstre(con, cari, sube, bas.AddDays(-4), bit).Select(x => x.Id));
                 Assert.Equal(2, Liste.CariFaturaliEkstre(con, cari, sube).Count);
+
+                // A movement dated exactly at bas is a period row; the opening row copies the
+                // latest earlier movement, whatever order they were entered in.
+                int cari2 = Ekle(con, "frCari", new { Ad = "Müşteri", Tip = 2 });
+                Ekle(con, "frCariEkstre", new { CariId = cari2, SubeId = sube, Tarih = bas.AddDays(-1), Borc = 10m, Bakiye = 40m });
+                Ekle(con, "frCariEkstre", new { CariId = cari2, SubeId = sube, Tarih = bas.AddDays(-9), Borc = 30m, Bakiye = 30m });
+                int tam = Ekle(con, "frCariEkstre", new { CariId = cari2, SubeId = sube, Tarih = bas, Borc = 5m, Bakiye = 45m });
+                Assert.Equal(new[] { (0, 40m), (tam, 45m) }, Liste.CariEkstre(con, cari2, sube, bas, bit).Select(x => (x.Id, x.Bakiye)));
+                int fTam = Ekle(con, "frCariFaturaliEkstre", new { CariId = cari2, SubeId = sube, Tarih = bas, SatisTutari = 5m, Bakiye = 5m });
+                Assert.Equal(new[] { fTam }, Liste.CariFaturaliEkstre(con, cari2, sube, bas, bit).Select(x => x.Id));
             }
         }
 

@@ -142,14 +142,16 @@ namespace Lib.Tests
                 int garson = id("INSERT INTO frKullanici (Ad) VALUES (N'Ahmet')");
                 id($"INSERT INTO frFis (FisNo, UrunId, SatisFiyat, Miktar, MasaId, GarsonId, SubeId, Aciklama) VALUES ({fisNo}, {urun}, 50, 2, {masa}, {garson}, 1, N'az şekerli')");
                 id($"INSERT INTO frFis (FisNo, UrunId, SatisFiyat, Miktar, MasaId, GarsonId, SubeId, Ikram) VALUES ({fisNo}, {urun}, 60, 1, {masa}, {garson}, 1, 1)");
+                // A line sold at 0 is archived at the product's counter price.
+                id($"INSERT INTO frFis (FisNo, UrunId, SatisFiyat, Miktar, SubeId) VALUES ({fisNo}, {urun}, 0, 1, 1)");
 
                 Assert.True(Log.FisSil(con, fisNo, 1, "Sil", "Kasiyer1"));
                 Assert.False(Log.FisSil(con, 0, 1, "Sil", "Kasiyer1"));
 
                 var arsiv = con.Query<frFisTemps>("select * from frFisTemps where FisNo = @fisNo order by Fiyat", new { fisNo }).ToList();
-                Assert.Equal(2, arsiv.Count);
-                Assert.Equal((50m, 2m, "Çay", "Adet", "Bahçe B9", "Ahmet", "az şekerli"), (arsiv[0].Fiyat, arsiv[0].Miktar, arsiv[0].UrunAdi, arsiv[0].Birim, arsiv[0].SalonMasa, arsiv[0].GarsonAdi, arsiv[0].Aciklama));
-                Assert.True(arsiv[1].Ikram);
+                Assert.Equal(new[] { 45m, 50m, 60m }, arsiv.Select(a => a.Fiyat));
+                Assert.Equal((2m, "Çay", "Adet", "Bahçe B9", "Ahmet", "az şekerli"), (arsiv[1].Miktar, arsiv[1].UrunAdi, arsiv[1].Birim, arsiv[1].SalonMasa, arsiv[1].GarsonAdi, arsiv[1].Aciklama));
+                Assert.True(arsiv[2].Ikram);
                 Assert.All(arsiv, a => Assert.Equal(("Sil", "Kasiyer1", Environment.UserName), (a.Tipi, a.SilenKasiyer, a.PcKullanici)));
             }
         }
@@ -219,11 +221,15 @@ namespace Lib.Tests
                 Anahtar.SetValue("SQLUser", "");
                 var s = new SqlConnectionStringBuilder(new dbHelper().con().ConnectionString);
                 Assert.Equal((@".\SQL2008R2", "sa", "<SQL_PASSWORD>", "RESTORAN"), (s.DataSource, s.UserID, s.Password, s.InitialCatalog));
+                // The central login's password comes from the MerkezParola setting.
+                Anahtar.SetValue("MerkezParola", "merkez-parola");
+                Assert.Equal("merkez-parola", new SqlConnectionStringBuilder(new dbHelper().conMobil().ConnectionString).Password);
             }
             finally
             {
                 Anahtar.SetValue("SQLServer", "127.0.0.1,1433");
                 Anahtar.SetValue("SQLUser", "sa");
+                Anahtar.SetValue("MerkezParola", "<SQL_PASSWORD>");
             }
         }
 

@@ -12,7 +12,7 @@ namespace Lib.Tests
         public Ortam()
         {
             RegistryKey a = Registry.CurrentUser.CreateSubKey(@"Software\DalvoLin");
-            foreach (var (ad, deger) in new[] { ("SQLServer", "127.0.0.1,1433"), ("SQLUser", "sa"), ("SQLPass", "<SQL_PASSWORD>"), ("SQLData", "RESTORAN"), ("MerkezSunucu", "127.0.0.1,1433") })
+            foreach (var (ad, deger) in new[] { ("SQLServer", "127.0.0.1,1433"), ("SQLUser", "sa"), ("SQLPass", "<SQL_PASSWORD>"), ("SQLData", "RESTORAN"), ("MerkezSunucu", "127.0.0.1,1433"), ("MerkezParola", "<SQL_PASSWORD>") })
                 a.SetValue(ad, deger);
             a.Flush();
         }

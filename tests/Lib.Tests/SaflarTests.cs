@@ -156,6 +156,7 @@ namespace Lib.Tests
         {
             Assert.Equal("Словом : хиляда двеста и петдесет EUR петдесет цента", ParaYaziBG.YaziyaCevirBG(1250.50m));
             Assert.Equal("Словом : два EUR нула цента", ParaYaziBG.YaziyaCevirBG(1.999m));
+            Assert.Equal("Словом : минус един EUR петдесет цента", ParaYaziBG.YaziyaCevirBG(-1.50m));
         }
 
         [Fact]

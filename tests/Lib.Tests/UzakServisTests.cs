@@ -317,6 +317,8 @@ namespace Lib.Tests
                 Assert.Equal("Firma İzinlerinde Hata Vardı", Ftp.Bas(zip, 0));
                 Assert.Equal("Yol Boştu", Ftp.Bas("", 1));
                 File.Delete(zip);
+                // A backup the server could not take gives no zip.
+                Assert.Equal("", AutoYedek.Baslat(new SqlConnection("Server=127.0.0.1,1;Database=RESTORAN;User Id=sa;Password=x;Connect Timeout=2")));
             }
         }
 

@@ -867,7 +867,8 @@ namespace GarsonWebYeni.Controllers
                         }
                     }
 
-                    MutfakFisEkle(sonEklenenFisId, mik, false);
+                    if (!MutfakFisEkle(sonEklenenFisId, mik, false))
+                        return hataFirlat("Hata : Ürün fişe eklendi, mutfağa gönderilemedi.");
 
                     var pavoResult1 = new ApiResult
                     {
@@ -900,7 +901,7 @@ namespace GarsonWebYeni.Controllers
                         {
                             if (item != null)
                             {
-                                VT.Sepetle(db.con(), item);
+                                if (VT.Sepetle(db.con(), item) == 0) return false;
                             }
                         }
                     }

@@ -97,14 +97,15 @@ namespace Lib
                     return cevap;
                 }
 
-                string aliciUnvan = TemizleText(cari.Unvan).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
-                string aliciVergiDairesi = TemizleText(cari.VD).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                var tr = new System.Globalization.CultureInfo("tr-TR");
+                string aliciUnvan = TemizleText(cari.Unvan).ToUpper(tr);
+                string aliciVergiDairesi = TemizleText(cari.VD).ToUpper(tr);
 
-                string aliciAdres = TemizleText(cari.Adres).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                string aliciAdres = TemizleText(cari.Adres).ToUpper(tr);
                 // If the main address is blank, the invoice address is used. The same text is sent
                 // as the shipment address.
                 if (aliciAdres == "")
-                    aliciAdres = TemizleText(cari.FaturaAdresi).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                    aliciAdres = TemizleText(cari.FaturaAdresi).ToUpper(tr);
 
                 if (aliciAdres == "")
                 {
@@ -112,8 +113,8 @@ namespace Lib
                     return cevap;
                 }
 
-                string aliciIlce = TemizleText(cari.Ilce).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
-                string aliciIl = TemizleText(cari.Il).ToUpper(new System.Globalization.CultureInfo("tr-TR"));
+                string aliciIlce = TemizleText(cari.Ilce).ToUpper(tr);
+                string aliciIl = TemizleText(cari.Il).ToUpper(tr);
 
                 if (aliciIlce == "")
                 {

@@ -60,7 +60,7 @@ namespace Lib
 
 namespace Lib.Ticari_1E_Fatura.Modul
 {
-    // Ticari1 e-document JSON, in the field style of the e-İrsaliye request in 1_Ticari_EIrsaliye.cs.
+    // Ticari1 e-document JSON, in the field style of the e-İrsaliye request in TicariEirsaliye.cs.
     // Lines reuse DespatchLine; replies wrap their fields in "Result" like SendDespatchResponseRoot.
 
     /// <summary>

@@ -8,7 +8,7 @@ using System.Web;
 namespace Lib
 {
     /// <summary>
-    /// Base type carrying only Id. Nothing in this file derives from it.
+    /// Base type carrying only Id.
     /// </summary>
     public class Entity
     {

@@ -1,5 +1,5 @@
 // Stand-in for the Ticari1 e-document REST service, https://api.ticari1.com (and apitest.ticari1.com),
-// as TicariEirsaliye.Gonder (001_Lib/src/1_Ticari_EIrsaliye.cs) uses it:
+// as TicariEirsaliye.Gonder (001_Lib/src/TicariEirsaliye.cs) uses it:
 // POST /rest/edoc/sendeDoc/customerId/{customerId} with HTTP Basic (API key : secret) and
 // {"despatch":{...}}. It checks the credentials against the customer, checks the note's fields and
 // totals, stores it under data/ticari1/, and answers {"Result":{IS_SUCCESS, ERRORMSG, STATUSCODE,

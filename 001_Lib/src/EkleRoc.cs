@@ -93,10 +93,7 @@ namespace Lib
                 // undeclared, the server rejects the batch, and the method returns 0. The INSERT
                 // yields no result set, so the first row read comes from SELECT SCOPE_IDENTITY().
                 // FirstOrDefault gives 0 if no row comes back.
-                int cnt = con.Query<int>(sql, new { t.IslemTipi, t.Tipi, t.FisNo, t.Kullanici, t.UrunAdi, t.strBonusMusteriFaiz }).FirstOrDefault();
-
-
-                return cnt;
+                return con.Query<int>(sql, new { t.IslemTipi, t.Tipi, t.FisNo, t.Kullanici, t.UrunAdi, t.strBonusMusteriFaiz }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -135,10 +132,7 @@ namespace Lib
                                              );
                 // Ad, Telefon, Kod and Tipi appear in the SQL only as parameter names, so their
                 // values reach the server only through this object.
-                int cnt = con.Query<int>(sql, new { t.Ad, t.Telefon, t.Kod, t.Tipi }).FirstOrDefault();
-
-
-                return cnt;
+                return con.Query<int>(sql, new { t.Ad, t.Telefon, t.Kod, t.Tipi }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -195,9 +189,7 @@ namespace Lib
                                              );
                 // Name, barcode, code and category are the only values sent as parameters.
                 // Everything else is already in the text.
-                int cnt = con.Query<int>(sql, new { t.UrunAdi, t.Barkod, t.Kod, t.Kategori }).FirstOrDefault();
-
-                return cnt;
+                return con.Query<int>(sql, new { t.UrunAdi, t.Barkod, t.Kod, t.Kategori }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -226,9 +218,7 @@ namespace Lib
                                              , Format.Dec(t.Stok)
                                              );
                 // Only UrunAdi is bound. The minimum and stock figures are literals in the text.
-                int cnt = con.Query<int>(sql, new { t.UrunAdi }).FirstOrDefault();
-
-                return cnt;
+                return con.Query<int>(sql, new { t.UrunAdi }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -252,8 +242,7 @@ namespace Lib
                                              , "@DepoAdi"
                                              , t.DepoId
                                              );
-                int cnt = con.Query<int>(sql, new { t.DepoAdi }).FirstOrDefault();
-                return cnt;
+                return con.Query<int>(sql, new { t.DepoAdi }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -508,10 +497,7 @@ namespace Lib
                                              );
                 // This row has no text fields, so there is nothing for Dapper to bind and only the
                 // SQL is passed.
-                int cnt = con.Query<int>(sql).FirstOrDefault();
-
-
-                return cnt;
+                return con.Query<int>(sql).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }
@@ -558,10 +544,7 @@ namespace Lib
                                              );
                 // Binds product name and barcode only. Quantity, amount, profit and profit
                 // percentage are literals in the text.
-                int cnt = con.Query<int>(sql, new { t.UrunAdi, t.Barkod }).FirstOrDefault();
-
-
-                return cnt;
+                return con.Query<int>(sql, new { t.UrunAdi, t.Barkod }).FirstOrDefault();
             }
             catch (Exception exp) { return 0; }
         }

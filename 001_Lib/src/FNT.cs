@@ -39,8 +39,7 @@ namespace Lib
 
                 // The file name is relative, so it resolves against the current working directory.
                 pfc.AddFontFile(fnt);
-                Font ft = new Font(pfc.Families[0], buyukluk, tur);
-                return ft;
+                return new Font(pfc.Families[0], buyukluk, tur);
             }
             catch (Exception ex)
             {

@@ -20,8 +20,7 @@ namespace Lib
         {
             NumberFormatInfo numFormat = new NumberFormatInfo();
             numFormat.NumberDecimalSeparator = ",";
-            decimal dec = decimal.Parse(mik, numFormat);
-            return dec;
+            return decimal.Parse(mik, numFormat);
         }
 
         public static string Dec2(decimal val)
@@ -56,8 +55,7 @@ namespace Lib
                     var y = Convert.ToInt32(t1[2]);
                     var a = Convert.ToInt32(t1[1]);
                     var g = Convert.ToInt32(t1[0]);
-                    DateTime dt = new DateTime(y, a, g);
-                    return dt;
+                    return new DateTime(y, a, g);
                 }
                 if (trh.Contains("-"))
                 {
@@ -65,8 +63,7 @@ namespace Lib
                     var y = Convert.ToInt32(t1[0]);
                     var a = Convert.ToInt32(t1[1]);
                     var g = Convert.ToInt32(t1[2]);
-                    DateTime dt = new DateTime(y, a, g);
-                    return dt;
+                    return new DateTime(y, a, g);
                 }
 
                 return DateTime.Today;
@@ -255,8 +252,7 @@ namespace Lib
             try
             {
                 rakam = rakam.Trim();
-                decimal d = Convert.ToDecimal(rakam);
-                return d;
+                return Convert.ToDecimal(rakam);
             }
             catch (Exception ex)
             {
@@ -273,8 +269,7 @@ namespace Lib
             try
             {
                 rakam = rakam.Trim();
-                int d = Convert.ToInt32(rakam);
-                return d;
+                return Convert.ToInt32(rakam);
             }
             catch (Exception ex)
             {

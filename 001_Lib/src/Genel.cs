@@ -737,11 +737,11 @@ namespace Lib
             {
                 if (Ayar.OzelAcilisSaatiKullan)
                 {
-                    string gArr = Ayar.AcilisSaati;
+                    string acilisSaatiMetni = Ayar.AcilisSaati;
                     // "00:00" counts as no custom opening time, and trh comes back unchanged. The
                     // value must be "HH:mm". Other shapes throw below, and the catch also returns
                     // trh.
-                    if (gArr != "00:00")
+                    if (acilisSaatiMetni != "00:00")
                     {
                         int acilisSaati = Convert.ToInt16(Ayar.AcilisSaati.Substring(0, 2));
                         int acilisDakika = Convert.ToInt16(Ayar.AcilisSaati.Substring(3, 2));
@@ -950,9 +950,7 @@ namespace Lib
         {
             try
             {
-                string pcAdi = "";
-                pcAdi = Dns.GetHostName();
-                return pcAdi;
+                return Dns.GetHostName();
             }
             catch (Exception ex)
             {
@@ -987,8 +985,7 @@ namespace Lib
             {
                 using (WebClient client = new WebClient())
                 {
-                    string ip = client.DownloadString("http://icanhazip.com");
-                    return ip;
+                    return client.DownloadString("http://icanhazip.com");
                 }
             }
             catch (Exception)

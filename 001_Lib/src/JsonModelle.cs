@@ -36,8 +36,7 @@ namespace Lib
         {
             try
             {
-                var j = JsonConvert.SerializeObject(model);
-                return j;
+                return JsonConvert.SerializeObject(model);
             }
             catch (Exception)
             {
@@ -48,8 +47,7 @@ namespace Lib
         {
             try
             {
-                var j = JsonConvert.SerializeObject(sonucum);
-                return j;
+                return JsonConvert.SerializeObject(sonucum);
             }
             catch (Exception hata)
             {
@@ -61,8 +59,7 @@ namespace Lib
         {
             try
             {
-                var j = JsonConvert.SerializeObject(sonucum);
-                return j;
+                return JsonConvert.SerializeObject(sonucum);
             }
             catch (Exception hata)
             {
@@ -75,8 +72,7 @@ namespace Lib
         {
             try
             {
-                var j = JsonConvert.SerializeObject(sonucum);
-                return j;
+                return JsonConvert.SerializeObject(sonucum);
             }
             catch (Exception hata)
             {
@@ -89,8 +85,7 @@ namespace Lib
         {
             try
             {
-                RootTicariKalanKontor cevap = JsonConvert.DeserializeObject<RootTicariKalanKontor>(gelen);
-                return cevap;
+                return JsonConvert.DeserializeObject<RootTicariKalanKontor>(gelen);
             }
             catch (Exception ex)
             {
@@ -102,8 +97,7 @@ namespace Lib
         {
             try
             {
-                RootTicari1EAdisyonSonuc sonuc = JsonConvert.DeserializeObject<RootTicari1EAdisyonSonuc>(cevap);
-                return sonuc;
+                return JsonConvert.DeserializeObject<RootTicari1EAdisyonSonuc>(cevap);
             }
             catch (Exception hata)
             {
@@ -115,8 +109,7 @@ namespace Lib
         {
             try
             {
-                RootTicari1EAdisyonPdfSonuc sonuc = JsonConvert.DeserializeObject<RootTicari1EAdisyonPdfSonuc>(cevap);
-                return sonuc;
+                return JsonConvert.DeserializeObject<RootTicari1EAdisyonPdfSonuc>(cevap);
             }
             catch (Exception hata)
             {
@@ -129,8 +122,7 @@ namespace Lib
         {
             try
             {
-                var j = JsonConvert.SerializeObject(model);
-                return j;
+                return JsonConvert.SerializeObject(model);
             }
             catch (Exception hata)
             {
@@ -142,8 +134,7 @@ namespace Lib
         {
             try
             {
-                Ticari1FaturaCevap sonuc = JsonConvert.DeserializeObject<Ticari1FaturaCevap>(cevap);
-                return sonuc;
+                return JsonConvert.DeserializeObject<Ticari1FaturaCevap>(cevap);
             }
             catch (Exception hata)
             {

@@ -408,12 +408,12 @@ namespace Lib
                 // retried once with a fresh token, and never more.
                 if (json.Contains("Token validation error"))
                 {
-                    string a = Token();
+                    string yeniToken = Token();
                     // The stored and the in-memory token change only when a new one was obtained.
-                    if (!string.IsNullOrEmpty(a))
+                    if (!string.IsNullOrEmpty(yeniToken))
                     {
-                        VT.ParamYaz(con, "BekoX30TRKablosuzToken", a);
-                        Ayar.BekoX30TRKablosuzToken = a;
+                        VT.ParamYaz(con, "BekoX30TRKablosuzToken", yeniToken);
+                        Ayar.BekoX30TRKablosuzToken = yeniToken;
                     }
                     json = Veri(Ayar.BekoX30TRBaseUrl + "/v1/fiscal-parameters", Method.GET, "", "", Ayar.BekoX30TRKablosuzToken, "", "", Ayar.BekoX30TRKablosuzSeriNo);
                 }
@@ -436,9 +436,9 @@ namespace Lib
                                             string msg = "Beko X30TR Kablosuz Aktif" + Environment.NewLine;
                                             // The limit arrives in hundredths. For example, 150000
                                             // becomes 1500.00.
-                                            decimal z = (decimal)res.result.receiptLimit / Convert.ToDecimal(100);
-                                            Genel.BekoFisLimiti = z;
-                                            msg = msg + "Beko X30TR Fiş Limiti : " + z.ToString("n2") + "TL" + Environment.NewLine;
+                                            decimal fisLimiti = (decimal)res.result.receiptLimit / Convert.ToDecimal(100);
+                                            Genel.BekoFisLimiti = fisLimiti;
+                                            msg = msg + "Beko X30TR Fiş Limiti : " + fisLimiti.ToString("n2") + "TL" + Environment.NewLine;
                                             // Tax rates are scaled by 100: 0, 100, 1000 and 2000
                                             // stand for 0%, 1%, 10% and 20%. Only the first
                                             // section with each rate is used.
@@ -496,16 +496,16 @@ namespace Lib
             try
             {
                 string jsonBody = "";
-                BekoBasket obj = new BekoBasket();
-                obj.checkNumber = fisId;
-                obj.title = masa;
-                obj.filter = salon;
-                obj.note = "Fiş No : " + fisId.ToString();
-                obj.items = new List<BekoItem>();
+                BekoBasket bekoSepet = new BekoBasket();
+                bekoSepet.checkNumber = fisId;
+                bekoSepet.title = masa;
+                bekoSepet.filter = salon;
+                bekoSepet.note = "Fiş No : " + fisId.ToString();
+                bekoSepet.items = new List<BekoItem>();
 
                 if (isk > decimal.Zero)
                 {
-                    obj.adjust = new BekoAdjust()
+                    bekoSepet.adjust = new BekoAdjust()
                     {
                         description = "İNDİRİM",
                         discountOrSurcharge = 0,
@@ -570,7 +570,7 @@ namespace Lib
                         // example, 2.345 becomes 234.5, which becomes 234.
                         int hesapPrice = (int)Math.Round(item.SatisFiyat * 100);
 
-                        obj.items.Add(new BekoItem()
+                        bekoSepet.items.Add(new BekoItem()
                         {
                             name = item.UrunAdi,
                             price = hesapPrice,
@@ -593,7 +593,7 @@ namespace Lib
 
                 if (n != null)
                 {
-                    jsonBody = JsonConvert.SerializeObject(obj);
+                    jsonBody = JsonConvert.SerializeObject(bekoSepet);
                     url = Ayar.BekoX30TRBaseUrl + "/v1/basket/" + n.BasketID + "";
                     method = Method.PUT;
                     basketId = n.BasketID;
@@ -601,8 +601,8 @@ namespace Lib
                 else
                 {
                     string newId = Guid.NewGuid().ToString();
-                    obj.basketID = newId;
-                    jsonBody = JsonConvert.SerializeObject(obj);
+                    bekoSepet.basketID = newId;
+                    jsonBody = JsonConvert.SerializeObject(bekoSepet);
                     url = Ayar.BekoX30TRBaseUrl + "/v1/basket";
                     method = Method.POST;
                     basketId = newId;
@@ -722,18 +722,18 @@ namespace Lib
                 string jsonBody = "";
                 string urlUzanti = (Ayar.BekoX30TRSepetModu == "Hemen" ? "instant-basket" : "basket");
 
-                BekoBasket obj = new BekoBasket();
-                obj.basketID = basketId;
-                obj.checkNumber = fisId;
-                obj.title = "Fiş " + fisId;
-                obj.filter = "Satış";
-                obj.note = "Fiş No : " + fisId.ToString();
-                obj.items = new List<BekoItem>();
-                obj.paymentItems = new List<BekoPaymentItem>();
+                BekoBasket bekoSepet = new BekoBasket();
+                bekoSepet.basketID = basketId;
+                bekoSepet.checkNumber = fisId;
+                bekoSepet.title = "Fiş " + fisId;
+                bekoSepet.filter = "Satış";
+                bekoSepet.note = "Fiş No : " + fisId.ToString();
+                bekoSepet.items = new List<BekoItem>();
+                bekoSepet.paymentItems = new List<BekoPaymentItem>();
 
                 if (isk > decimal.Zero)
                 {
-                    obj.adjust = new BekoAdjust()
+                    bekoSepet.adjust = new BekoAdjust()
                     {
                         description = "İNDİRİM",
                         discountOrSurcharge = 0,
@@ -748,7 +748,7 @@ namespace Lib
                     // becomes 5000. Zero or negative amounts add no payment item, so the list can
                     // be empty.
                     int n = (int)Math.Round(nakit * 100, MidpointRounding.AwayFromZero);
-                    obj.paymentItems.Add(new BekoPaymentItem()
+                    bekoSepet.paymentItems.Add(new BekoPaymentItem()
                     {
                         description = "Nakit",
                         amount = n,
@@ -760,7 +760,7 @@ namespace Lib
                 if (kk > decimal.Zero)
                 {
                     int k = (int)Math.Round(kk * 100, MidpointRounding.AwayFromZero);
-                    obj.paymentItems.Add(new BekoPaymentItem()
+                    bekoSepet.paymentItems.Add(new BekoPaymentItem()
                     {
                         description = "Kredi Kartı",
                         amount = k,
@@ -816,7 +816,7 @@ namespace Lib
 
                         int hesapPrice = (int)Math.Round(item.SatisFiyat * 100);
 
-                        obj.items.Add(new BekoItem()
+                        bekoSepet.items.Add(new BekoItem()
                         {
                             name = item.UrunAdi,
                             price = hesapPrice,
@@ -829,7 +829,7 @@ namespace Lib
 
                 }
 
-                jsonBody = JsonConvert.SerializeObject(obj);
+                jsonBody = JsonConvert.SerializeObject(bekoSepet);
 
 
                 for (int i = 0; i < 2; i++)

@@ -31,10 +31,10 @@ namespace Lib
                                 // Message is itself a JSON string, so the reply is deserialized
                                 // twice: first into ApiResult, then its Message into the result
                                 // type.
-                                frBekoCallBack firma = JsonConvert.DeserializeObject<frBekoCallBack>(oAR.Message);
-                                if (firma != null)
+                                frBekoCallBack sonuc = JsonConvert.DeserializeObject<frBekoCallBack>(oAR.Message);
+                                if (sonuc != null)
                                 {
-                                    return firma;
+                                    return sonuc;
                                 }
                             }
                         }

@@ -20,17 +20,17 @@ namespace Lib
         {
             try
             {
-                string guzellestir = KlasorOlustur();
-                if (guzellestir == "") return "";
-                string a = Yedekle(guzellestir, con);
-                if (a != "Yedek Alındı") return "";
-                string b = Ziple(guzellestir);
-                if (b == "") return "";
+                string klasorYolu = KlasorOlustur();
+                if (klasorYolu == "") return "";
+                string yedekSonucu = Yedekle(klasorYolu, con);
+                if (yedekSonucu != "Yedek Alındı") return "";
+                string zipYolu = Ziple(klasorYolu);
+                if (zipYolu == "") return "";
                 // The folder is removed only after the zip exists. If removal fails, the zip path
                 // is still returned.
-                EskiSil(guzellestir);
+                EskiSil(klasorYolu);
 
-                return b;
+                return zipYolu;
             }
             catch (Exception exc)
             {
@@ -114,8 +114,8 @@ namespace Lib
         {
             try
             {
-                string v = @"BACKUP DATABASE [{0}] TO DISK = '{1}\\{2}_{3}.bak'";
-                string sql = string.Format(v,
+                string sablon = @"BACKUP DATABASE [{0}] TO DISK = '{1}\\{2}_{3}.bak'";
+                string sql = string.Format(sablon,
                     con.Database,
                     yol,
                     con.Database,

@@ -59,8 +59,8 @@ namespace Lib
                 // With buffered set to false, rows are streamed, and FirstOrDefault stops after
                 // the first row. Null is returned both when no token matches and when the query
                 // fails.
-                MobilToken fis = con.Query<MobilToken>(sql, new { token = token }, buffered: false).FirstOrDefault();
-                return fis;
+                MobilToken mobilToken = con.Query<MobilToken>(sql, new { token = token }, buffered: false).FirstOrDefault();
+                return mobilToken;
             }
             catch (Exception)
             {
@@ -139,8 +139,8 @@ namespace Lib
             {
                 // Only callbacks with Status 0 and Message 'OK' for the terminal are returned.
                 string sql = string.Format("select * from frBekoCallBack where TerminalId = {0} and Status = 0 and Message = 'OK'", Format.Str(terminal));
-                List<frBekoCallBack> cevirim = con.Query<frBekoCallBack>(sql).ToList();
-                return cevirim;
+                List<frBekoCallBack> liste = con.Query<frBekoCallBack>(sql).ToList();
+                return liste;
             }
             catch (Exception)
             {
@@ -596,8 +596,8 @@ namespace Lib
                 // Parola is an int here, so it is written into the SQL as a number. Only active
                 // users whose YetkiTipi is 3 or 4 can match.
                 string sql = string.Format("select * from frKullanici where Aktif = 1 and YetkiTipi in (3,4) and Parola = {0}", parola);
-                frKullanici fis = con.Query<frKullanici>(sql).FirstOrDefault();
-                return fis;
+                frKullanici kullanici = con.Query<frKullanici>(sql).FirstOrDefault();
+                return kullanici;
             }
             catch (Exception)
             {

@@ -14,10 +14,10 @@ namespace Lib
             try
             {
                 var sqlEmir = "select * from KapiyiTiklatDB where DbName = @DbName";
-                KapiyiTiklatDB mc = con.Query<KapiyiTiklatDB>(sqlEmir, new { DbName = ktData }).FirstOrDefault();
-                if (mc != null)
+                KapiyiTiklatDB kayit = con.Query<KapiyiTiklatDB>(sqlEmir, new { DbName = ktData }).FirstOrDefault();
+                if (kayit != null)
                 {
-                    return mc;
+                    return kayit;
                 }
                 return null;
             }
@@ -32,8 +32,8 @@ namespace Lib
             try
             {
                 var sqlEmir = "select * from KapiyiTiklatDB";
-                KapiyiTiklatDB mc = con.Query<KapiyiTiklatDB>(sqlEmir).FirstOrDefault();
-                if (mc != null)
+                KapiyiTiklatDB kayit = con.Query<KapiyiTiklatDB>(sqlEmir).FirstOrDefault();
+                if (kayit != null)
                 {
                     return "var";
                 }

@@ -83,14 +83,14 @@ namespace Lib
                         IRestResponse response1 = client1.Execute(request1);
                         if (response1.Content.Contains("errorKey"))
                         {
-                            HataMesaj sonuc1 = JsonConvert.DeserializeObject<HataMesaj>(response1.Content);
-                            return "Hata : " + sonuc1.message;
+                            HataMesaj hataMesaj = JsonConvert.DeserializeObject<HataMesaj>(response1.Content);
+                            return "Hata : " + hataMesaj.message;
                         }
                         else
                         {
-                            MaxijettResponse sonuc2 = JsonConvert.DeserializeObject<MaxijettResponse>(response1.Content);
-                            con.Execute("update frPaketFis set MaxijettId = @MaxijettId where FisNo = @FisNo", new { MaxijettId = sonuc2.orderNumber, FisNo = paketFisId });
-                            return "Sipariş Maxijett sistemine gönderildi " + sonuc2.orderNumber;
+                            MaxijettResponse siparisSonucu = JsonConvert.DeserializeObject<MaxijettResponse>(response1.Content);
+                            con.Execute("update frPaketFis set MaxijettId = @MaxijettId where FisNo = @FisNo", new { MaxijettId = siparisSonucu.orderNumber, FisNo = paketFisId });
+                            return "Sipariş Maxijett sistemine gönderildi " + siparisSonucu.orderNumber;
                         }
 
                     }

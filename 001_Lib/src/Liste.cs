@@ -1098,10 +1098,10 @@ namespace Lib
                     }
                     // Only Tip 1 counts as a purchase; every other value, including 0, is shown as
                     // a sale.
-                    x.GirisCikisTipi = x.Tip == 1 ? "Alış" : "Satış";
-                    if (x.EvrakTipi == 1) x.EvrakTipiAciklama = "Fiş";
-                    if (x.EvrakTipi == 2) x.EvrakTipiAciklama = "İrsaliye";
-                    if (x.EvrakTipi == 3) x.EvrakTipiAciklama = "Fatura";
+                    x.GirisCikisTipi = x.Tip == (int)IslemTipi.Giris ? "Alış" : "Satış";
+                    if (x.EvrakTipi == (int)EvrakTipi.Fis) x.EvrakTipiAciklama = "Fiş";
+                    if (x.EvrakTipi == (int)EvrakTipi.Irsaliye) x.EvrakTipiAciklama = "İrsaliye";
+                    if (x.EvrakTipi == (int)EvrakTipi.Fatura) x.EvrakTipiAciklama = "Fatura";
                 }
 
 
@@ -1662,7 +1662,7 @@ namespace Lib
                                 renk = "gold";
                             }
 
-                            MobilKasa obj = new MobilKasa()
+                            MobilKasa satir = new MobilKasa()
                             {
                                 Sira = sira,
                                 Saat = item.Tarih.ToString("HH:mm") == "00:00" ? "" : item.Tarih.ToString("HH:mm") + "-",
@@ -1677,7 +1677,7 @@ namespace Lib
                                 Tarih = item.Tarih,
                                 Tutar = item.Tutar
                             };
-                            satirlar.Add(obj);
+                            satirlar.Add(satir);
                         }
 
                     }
@@ -1686,7 +1686,7 @@ namespace Lib
                 var liste = new List<frListKasaMobil>();
                 foreach (var item in satirlar)
                 {
-                    var obj = new frListKasaMobil()
+                    var kayit = new frListKasaMobil()
                     {
                         Kaynak = item.Kaynak,
                         Sira = item.Sira,
@@ -1702,7 +1702,7 @@ namespace Lib
                         Hedef = item.Hedef,
                         icon = item.icon
                     };
-                    liste.Add(obj);
+                    liste.Add(kayit);
                 }
                 return liste;
             }
@@ -1726,7 +1726,7 @@ namespace Lib
                 decimal gunBakiye = 0;
                 KasaDetay model = VT.KasaDetayCek(con, DateTime.Today, subeId);
                 if (model != null) gunBakiye = model.gunBakiye;
-                List<frCari> kasalar = VT.ListCari(con, 5, 1, true).Where(u => u.Bakiye != 0).ToList();
+                List<frCari> kasalar = VT.ListCari(con, (int)CariTipi.Banka, 1, true).Where(u => u.Bakiye != 0).ToList();
                 foreach (var k in kasalar)
                 {
                     k.BakiyeString = k.Bakiye.ToString("n2") + " ₺";
@@ -1760,16 +1760,16 @@ namespace Lib
                     {
                         if (item.Bakiye > 0)
                         {
-                            decimal a = Math.Round(item.Bakiye / toplamBakiye * 100, 2);
-                            if (a > 100) { a = 100; }
-                            if (a < 0) { a = 0; }
-                            yuzde = a.ToString("n0");
-                            yuzdeStr = a.ToString("n2");
+                            decimal oran = Math.Round(item.Bakiye / toplamBakiye * 100, 2);
+                            if (oran > 100) { oran = 100; }
+                            if (oran < 0) { oran = 0; }
+                            yuzde = oran.ToString("n0");
+                            yuzdeStr = oran.ToString("n2");
                         }
 
                     }
 
-                    var obj = new MobilVarlik()
+                    var varlik = new MobilVarlik()
                     {
                         Ad = item.Ad,
                         Sira = item.Id == 0 ? 0 : sira,
@@ -1780,7 +1780,7 @@ namespace Lib
                         Bakiye = item.Bakiye
 
                     };
-                    satirlar.Add(obj);
+                    satirlar.Add(varlik);
                 }
                 foreach (var item in satirlar)
                 {
@@ -1796,7 +1796,7 @@ namespace Lib
                 var liste = new List<frListVarliklar>();
                 foreach (var item in satirlar)
                 {
-                    var obj = new frListVarliklar()
+                    var kayit = new frListVarliklar()
                     {
                         Ad = item.Ad,
                         Sira = item.Sira,
@@ -1807,7 +1807,7 @@ namespace Lib
                         icon = item.icon,
                         Yuzde = item.Yuzde
                     };
-                    liste.Add(obj);
+                    liste.Add(kayit);
                 }
 
                 return liste;

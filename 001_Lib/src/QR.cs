@@ -222,11 +222,11 @@ namespace Lib
 
             try
             {
-                dbHelper f2 = new dbHelper();
+                dbHelper db = new dbHelper();
                
                     // Loaded once and not refreshed, as in MenuGonder.
-                    var beyKateg = Liste.MenuKategori(f2.conMenuAzpos(), modelim.FirmaId, false).ToList();  
-                    var beyUrun = Liste.MenuUrun(f2.conMenuAzpos(), modelim.FirmaId).ToList();             
+                    var beyKateg = Liste.MenuKategori(db.conMenuAzpos(), modelim.FirmaId, false).ToList();  
+                    var beyUrun = Liste.MenuUrun(db.conMenuAzpos(), modelim.FirmaId).ToList();             
 
                     //  eski kategori + ürün smap lari ki duplicate gerilmesin
                     var gelenKategoriAdlari = new HashSet<string>();
@@ -256,7 +256,7 @@ namespace Lib
                                 localKategori.AdAr = Cevir(localKategori.AdAz, "az", "ar");
                                 localKategori.AdTr = Cevir(localKategori.AdAz, "az", "tr");
                                 localKategori.AdDe = Cevir(localKategori.AdAz, "az", "de");
-                                kategoriId = Ekle.MenuKategori(f2.conMenuAzpos(), localKategori);
+                                kategoriId = Ekle.MenuKategori(db.conMenuAzpos(), localKategori);
                             }
                             else
                             {
@@ -270,7 +270,7 @@ namespace Lib
                                 if (sayi == 1)
                                 {
                                     //sadece sıra degismis
-                                    f2.conMenuAzpos().Execute(
+                                    db.conMenuAzpos().Execute(
                                         @"update frMenuKategori 
                                                                set Sira = @Sira
                                                               where AdAz   = @AdAz
@@ -281,7 +281,7 @@ namespace Lib
                                 if (sayi >= 100)
                                 {
                                     //ad degismis
-                                    f2.conMenuAzpos().Execute(
+                                    db.conMenuAzpos().Execute(
                                         @"update frMenuKategori 
                                                                       set AdEn = @AdEn,
                                                                           AdRu = @AdRu,
@@ -336,7 +336,7 @@ namespace Lib
                                             localUrun.AciklamaDe = Cevir(localUrun.AciklamaAz, "az", "de");
                                         }
                                         
-                                        Ekle.MenuUrun(f2.conMenuAzpos(), localUrun);
+                                        Ekle.MenuUrun(db.conMenuAzpos(), localUrun);
                                     }
                                     else
                                     {
@@ -357,7 +357,7 @@ namespace Lib
                                             // This update writes only the Azerbaijani text and the
                                             // shared fields; the other language columns are
                                             // rewritten by the updates that follow.
-                                            f2.conMenuAzpos().Execute(
+                                            db.conMenuAzpos().Execute(
                                                 @"update frMenuUrun 
                                                                    set Sira       = @Sira,
                                                                        AdAz       = @AdAz,
@@ -381,7 +381,7 @@ namespace Lib
                                             // columns from AdAz through Cevir.
                                             if (sayi >= 100)
                                             {
-                                                f2.conMenuAzpos().Execute(
+                                                db.conMenuAzpos().Execute(
                                                     @"update frMenuUrun 
                                                                       set AdEn = @AdEn,
                                                                           AdRu = @AdRu,
@@ -407,7 +407,7 @@ namespace Lib
                                             // is at most 103.
                                             if (sayi >= 1000)
                                             {
-                                                f2.conMenuAzpos().Execute(
+                                                db.conMenuAzpos().Execute(
                                                     @"update frMenuUrun 
                                                                       set AciklamaEn = @AciklamaEn,
                                                                           AciklamaRu = @AciklamaRu,
@@ -458,7 +458,7 @@ namespace Lib
                         if (!gelenUrunEpIdleri.Contains(dbUrun.EpId))
                         {
                             // db'de var gelende yok -> sil
-                            VT.Exec(f2.conMenuAzpos(),
+                            VT.Exec(db.conMenuAzpos(),
                                 $@"delete from frMenuUrun where Id = {dbUrun.Id} and FirmaId = {modelim.FirmaId}");
                         }
                     }
@@ -471,17 +471,17 @@ namespace Lib
                         if (!gelenKategoriAdlari.Contains(dbKateg.AdAz))
                         {
                             // kategori silinince altındaki urunleri de sil
-                            VT.Exec(f2.conMenuAzpos(),
+                            VT.Exec(db.conMenuAzpos(),
                                 $@"delete from frMenuUrun where KategoriId = {dbKateg.Id} and FirmaId = {modelim.FirmaId}");
 
-                            VT.Exec(f2.conMenuAzpos(),
+                            VT.Exec(db.conMenuAzpos(),
                                 $@"delete from frMenuKategori where Id = {dbKateg.Id} and FirmaId = {modelim.FirmaId}");
                         }
                     }
 
 
                     //log yaz son giris tarihi
-                    VT.Exec(f2.conMenuAzpos(), $@"update frMenuFirma set SonGiris = GETDATE() where Id = {modelim.FirmaId}");
+                    VT.Exec(db.conMenuAzpos(), $@"update frMenuFirma set SonGiris = GETDATE() where Id = {modelim.FirmaId}");
 
                     return "Menü Güncellendi";
                 

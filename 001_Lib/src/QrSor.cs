@@ -127,7 +127,7 @@ namespace Lib
                                             else if (masam != null)
                                             {
                                                 List<CekSepet> qrSepetleriniz = item.ToList();
-                                                int sayi1 = 0;
+                                                int eklenenSayisi = 0;
                                                 foreach (var eleman in qrSepetleriniz)
                                                 {
                                                     frQRSiparis sip = new frQRSiparis();
@@ -142,7 +142,7 @@ namespace Lib
                                                     int sonuc1 = Ekle.QRSiparis(con, sip);
                                                     if (sonuc1 > 0)
                                                     {
-                                                        sayi1++;
+                                                        eklenenSayisi++;
                                                     }
                                                 }
 
@@ -151,9 +151,9 @@ namespace Lib
                                                 // insert succeeded, every id in the group is
                                                 // acknowledged, including rows whose insert returned
                                                 // 0.
-                                                if (sayi1 > 0)
+                                                if (eklenenSayisi > 0)
                                                 {
-                                                    bool ff = VT.Exec(con, $@"update frMasa set DurumId = 3 where Id = {it.EpMasaId}");
+                                                    bool masaGuncellendi = VT.Exec(con, $@"update frMasa set DurumId = 3 where Id = {it.EpMasaId}");
 
                                                     // The stored rows are acknowledged even if the
                                                     // status update fails, so the next poll does not
@@ -171,7 +171,7 @@ namespace Lib
 
                                                         var sonuc2 = RestCek.Veri("https://api.orders-hub.example/Bey/UpdateSepet?FirmaId=" + Ayar.MenuFirmaId + "&Id=" + updateid);
 
-                                                        if (ff) SesCal(yol, "siparis");
+                                                        if (masaGuncellendi) SesCal(yol, "siparis");
                                                     }
                                                 }
                                             }
@@ -252,8 +252,8 @@ namespace Lib
                                             hesapyazqry = $@"update frMasa set DurumId = 2, Genislik = 2 where Id = {item.EpMasaId}";
                                         }
 
-                                        bool ff = VT.Exec(con, hesapyazqry);
-                                        if (ff)
+                                        bool masaGuncellendi = VT.Exec(con, hesapyazqry);
+                                        if (masaGuncellendi)
                                         {
                                             var sonuc2 = RestCek.Veri("https://api.orders-hub.example/Bey/UpdateIste?FirmaId=" + Ayar.MenuFirmaId + "&Id=" + item.Id);
 
@@ -269,10 +269,10 @@ namespace Lib
                                 {
                                     // A waiter call is acknowledged even when the status update
                                     // fails; the sound plays only on success.
-                                    bool ff = VT.Exec(con, $@"update frMasa set DurumId = 1 where Id = {item.EpMasaId}");
+                                    bool masaGuncellendi = VT.Exec(con, $@"update frMasa set DurumId = 1 where Id = {item.EpMasaId}");
                                     var sonuc2 = RestCek.Veri("https://api.orders-hub.example/Bey/UpdateIste?FirmaId=" + Ayar.MenuFirmaId + "&Id=" + item.Id);
 
-                                    if (ff)
+                                    if (masaGuncellendi)
                                     {
                                         SesCal(yol, "garson");
                                     }

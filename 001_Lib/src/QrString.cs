@@ -62,12 +62,12 @@ Sadece çeviriyi döndür. Açıklama yazma. Tırnak kullanma.
                     return text;
                 }
 
-                dynamic obj = JsonConvert.DeserializeObject(respJson);
+                dynamic parsed = JsonConvert.DeserializeObject(respJson);
 
                 // Responses API'de en pratik alan:
                 // output_text exists only in the SDKs; the REST reply carries the text in
                 // output[].content[].text, as the other Responses calls read it.
-                string translated = (string)(obj.output_text ?? obj.output[0].content[0].text);
+                string translated = (string)(parsed.output_text ?? parsed.output[0].content[0].text);
 
                 return (translated ?? "").Trim();
             }

@@ -193,10 +193,9 @@ namespace GarsonWebYeni.Controllers
                 model.Toplam = model.Satirlar.Sum(u => u.Tutar);
                 model.Kalan = model.Toplam - model.Iskonto - model.Odenen;
                 model.FisNo = _fisNo;
-                var _salonlar = VT.ListSalon(db.con(),Ayar.SubeId).Where(u => u.Tip == 1).ToList();
+                var _salonlar = VT.ListSalon(db.con(),Ayar.SubeId).Where(u => u.Tip == (int)SalonTipi.Masa).ToList();
                 model.Salonlar = _salonlar;
-                var masa2 = VT.ListMasa(db.con(), 0);
-                model.Masalar = masa2;
+                model.Masalar = VT.ListMasa(db.con(), 0);
 
                 var pavoResult1 = new ApiResult
                 {
@@ -328,8 +327,8 @@ namespace GarsonWebYeni.Controllers
                 var masa = Bilgi.Masa(db.con(), eskiMasaId);
                 var salonId = masa.SalonId;
 
-                var fisTasindi = VT.DoluMasalar(db.con(), false, yeniSalonId).Where(u => u.Id == yeniMasaId).FirstOrDefault();
-                if (fisTasindi != null && onay == 0)
+                var doluMasa = VT.DoluMasalar(db.con(), false, yeniSalonId).Where(u => u.Id == yeniMasaId).FirstOrDefault();
+                if (doluMasa != null && onay == 0)
                 {
                     var pavoResult1 = new ApiResult
                     {
@@ -340,31 +339,31 @@ namespace GarsonWebYeni.Controllers
                     return JsonConvert.SerializeObject(pavoResult1);
                 }
 
-                var masalar1 = new List<frMasa>();
+                var yeniSalonMasalar = new List<frMasa>();
                 var masalar = VT.Masalar(db.con(), Ayar.SubeId, salonId);
                 if (salonId == yeniSalonId)
                 {
-                    masalar1 = masalar;
+                    yeniSalonMasalar = masalar;
                 }
                 else {
-                    masalar1 = VT.Masalar(db.con(), Ayar.SubeId, yeniSalonId);
+                    yeniSalonMasalar = VT.Masalar(db.con(), Ayar.SubeId, yeniSalonId);
                 }
 
                 var eskiMasa = masalar.Where(u => u.Id == eskiMasaId).FirstOrDefault();
-                var yeniMasa = masalar1.Where(u => u.Id == yeniMasaId).FirstOrDefault();
+                var yeniMasa = yeniSalonMasalar.Where(u => u.Id == yeniMasaId).FirstOrDefault();
 
-                int sonFisId = 0;
+                int acilanFisNo = 0;
 
                 if (yeniMasa.FisNo == 0)
                 {
-                    sonFisId = VT.YeniFis(db.con());
+                    acilanFisNo = VT.YeniFis(db.con());
                 }
 
                 if (eskiMasa != null)
                 {
                     if (eskiMasa.FisNo > 0)
                     {
-                        int yeniFisNo = yeniMasa.FisNo > 0 ? yeniMasa.FisNo : sonFisId;
+                        int yeniFisNo = yeniMasa.FisNo > 0 ? yeniMasa.FisNo : acilanFisNo;
 
                         var ode = VT.Say(db.con(), string.Format("select count(Id) from frOdeme where FisNo = {0} and SubeId = {1}", eskiMasa.FisNo, Ayar.SubeId));
                         int odeHedef = 0;
@@ -583,8 +582,8 @@ namespace GarsonWebYeni.Controllers
                             if (toplamTutar > 0)
                             {
                                 //Ödenen rakam masadaki son ödenen rakamla iskonto tutarını geçiyor mu kontrol ediyor.
-                                var fazlaMi = VT.FazlaParaKontrol(db.con(), fisNo, toplamTutar, 0, Ayar.SubeId);
-                                if (fazlaMi)
+                                var tutarUygunMu = VT.FazlaParaKontrol(db.con(), fisNo, toplamTutar, 0, Ayar.SubeId);
+                                if (tutarUygunMu)
                                 {
                                     var taksitList = VT.OdemeTipleri(db.con());
                                     if (taksitList.Count > 0)
@@ -937,8 +936,8 @@ namespace GarsonWebYeni.Controllers
         {
             try
             {
-                var mut = VT.YazdirildiMiFisId(db.con(), fisId);
-                if (!mut)
+                var yazdirildiMi = VT.YazdirildiMiFisId(db.con(), fisId);
+                if (!yazdirildiMi)
                 {
 
                     VT.Exec(db.con(), string.Format("delete from frFis where Id = {0} and SubeId = {1}\n" +

@@ -306,10 +306,10 @@ namespace GarsonWebYeni.Controllers
         {
             try
             {
-                frKullanici garsonAd = VT.Garsonlar(db.con()).Where(u => u.Id == garsonId).FirstOrDefault();
-                if (garsonAd != null)
+                frKullanici garson = VT.Garsonlar(db.con()).Where(u => u.Id == garsonId).FirstOrDefault();
+                if (garson != null)
                 {
-                    return Json(garsonAd.Ad);
+                    return Json(garson.Ad);
                 }
 
                 return Json("");
@@ -439,16 +439,16 @@ namespace GarsonWebYeni.Controllers
                     if (fis != null)
                     {
                         receiptIds = receiptIds.Substring(0, receiptIds.Length - 1);
-                        string[] aralar = receiptIds.Split(',');
-                        foreach (var hhh in aralar)
+                        string[] ilaveIdler = receiptIds.Split(',');
+                        foreach (var ilaveId in ilaveIdler)
                         {
                             try
                             {
-                                List<frFisIlave> fisilave = VT.FisIlaveBilgi(db.con(), fisId).Where(u => u.IlaveId == Convert.ToInt32(hhh)).ToList();
+                                List<frFisIlave> fisilave = VT.FisIlaveBilgi(db.con(), fisId).Where(u => u.IlaveId == Convert.ToInt32(ilaveId)).ToList();
                                 if (fisilave.Count == 0)
                                 {
                                     //ilave
-                                    var il = VT.IlaveBilgi(db.con(), Convert.ToInt32(hhh));
+                                    var il = VT.IlaveBilgi(db.con(), Convert.ToInt32(ilaveId));
                                     if (il != null)
                                     {
                                         frFisIlave ekle = new frFisIlave()
@@ -456,7 +456,7 @@ namespace GarsonWebYeni.Controllers
                                             FisId = fisId,
                                             Fiyat = il.Fiyat,
                                             UrunId = il.UrunId,
-                                            IlaveId = Convert.ToInt32(hhh),
+                                            IlaveId = Convert.ToInt32(ilaveId),
                                             FisNo = fis.FisNo,
                                             SubeId = Ayar.SubeId
                                         };

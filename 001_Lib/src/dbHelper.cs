@@ -14,20 +14,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Security.Policy;
-using System.Security.Cryptography;
 using RestSharp;
 using System.Management;
 using System.Web;
-using System.Data.SqlClient;
 
 using static Lib.ModulYardimcisi;
-
-
-using System.Threading;
-using System.Windows.Forms;
-
-
-
 
 namespace Lib
 {

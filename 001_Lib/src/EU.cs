@@ -25,7 +25,7 @@ namespace Lib
                 var ilk = con.Query<frKasaDevir>(q).FirstOrDefault();
                 if (ilk == null)
                 {
-                    //Kaydý ekle
+                    //Kaydı ekle
                     q = string.Format(@"INSERT INTO [dbo].[frKasaDevir]
                                        ([Tarih]
                                        ,[NakitGelir]
@@ -67,7 +67,7 @@ namespace Lib
             catch (Exception ex) { Log.Yzdb(con, ex, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, ""); return 0; }
         }
 
-        // Açýlýþ Bakiye
+        // Açılış Bakiye
         public static int AcilisBakiye(SqlConnection con, int subeId, int cariId, decimal acilisBorc, decimal acilisAlacak)
         {
             try
@@ -80,7 +80,7 @@ namespace Lib
                 var ilk = con.Query<frAcilisBakiye>(q).FirstOrDefault();
                 if (ilk == null)
                 {
-                    //Kaydý ekle
+                    //Kaydı ekle
                     q = string.Format(@"INSERT INTO [dbo].[frAcilisBakiye]
                                    ([SubeId]
                                    ,[CariId]
